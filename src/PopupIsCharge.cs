@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PopupIsCharge : BCLayer
+{
+    public void OnClickBtOk()
+    {
+    }
+}

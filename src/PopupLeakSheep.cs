@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PopupLeakSheep : BCLayer 
+{
+    public void OnClickBtOk()
+    {
+        
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PopupManager_Story : PopupManager
+{
+    public GameObject PopupIsBuyNoteObj;
+}

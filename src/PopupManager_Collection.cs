@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Collection-scene popup manager that adds the illustration popup.
+/// </summary>
+public class PopupManager_Collection : PopupManager {
+
+    public GameObject PopupIllust;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PopupManager_RoomParty : PopupManager
+{
+	public GameObject popupRoomPartyIsBuyItemObj;
+}
