@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 public class BaseIllustManager : MonoBehaviour {
 	public UI2DSprite titleImage;

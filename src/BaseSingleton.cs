@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SA.Android.GMS.Base;
-using SA.Android.Utilities;
 using SA.Common.Pattern;
 using UnityEngine;
 
@@ -81,6 +79,8 @@ public class BaseSingleton : Singleton<BaseSingleton>
 
 		AssetBundleManager bm = AssetBundleManager.Instance;
 		bm.downloadComplete += LoadCompleteOfBundle;
+
+		SA.Common.Pattern.Singleton<SPTwitter>.Instance.OnAuthComplete += OnTwitterAuth;
     }
 
 	/// <summary>
@@ -95,6 +95,8 @@ public class BaseSingleton : Singleton<BaseSingleton>
 
 		AssetBundleManager bm = AssetBundleManager.Instance;
 		bm.downloadComplete -= LoadCompleteOfBundle;
+
+		SA.Common.Pattern.Singleton<SPTwitter>.Instance.OnAuthComplete -= OnTwitterAuth;
     }
 
 	private void LoadCompleteOfBundle()

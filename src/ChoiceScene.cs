@@ -1,5 +1,4 @@
 using UnityEngine;
-using Torvabex;
 
 public class ChoiceScene : BCScene {
 

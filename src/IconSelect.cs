@@ -22,8 +22,13 @@ public class IconSelect_Boy5 : IconSelect
         CheckActive();
     }
 
-    //각각 캐릭터의 엔딩 해피가 다 본지 확인하는 변수
     void CheckActive()
+    {
+        SetActive(IsUnlocked());
+    }
+
+    //각각 캐릭터의 엔딩 해피가 다 본지 확인하는 변수
+    public static bool IsUnlocked()
     {
         // BLACK membership skips the check and stays unlocked. Otherwise characters 1 to 4 must
         // each have a saved HAPPY ending, and one missing keeps the block.
@@ -38,7 +43,7 @@ public class IconSelect_Boy5 : IconSelect
                 }
             }
         }
-        SetActive(checker);
+        return checker;
     }
 
     public override void OnClickIcon()

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Alsavio.Split.Unicode;
 
 /// <summary>
 /// Popup charge.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Alsavio.Split.Unicode;
 
 /// <summary>
 /// Confirms buying an outfit for a character; opened with a LookChangeItem_SendObject as data.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Split_Unicode;
 
 /// <summary>
 /// Profile text for one character, read from XML and indexed by the character's enum value.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Torvabex;
 
 
 public class RoomManager : UnityEngine.MonoBehaviour {

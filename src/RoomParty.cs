@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Torvabex;
 
 /// <summary>
 /// Scene shown on a party day: the player signs the invitation, may be offered the pajama outfit,

@@ -321,13 +321,13 @@ public class SaveData : Singleton<SaveData>
 
     /// <summary>
     /// Also applies the volume to the AudioController category named after the enum value and saves
-    /// it under a separate per-type key.
+    /// the whole list under the key Init loads.
     /// </summary>
     public void SetSoundVolumeValue(SettingSoundType _type, float value)
     {
         _soundVolume[(int)_type] = value;
         AudioController.GetCategory(_type.ToString()).Volume = value;
-        SaveDataType.MD5Prefs.mSetFloat(string.Format("{0}_{1}", key_soundVolume, _type), _soundVolume[(int)_type]);
+        SaveDataType.MD5Prefs.mSetList(key_soundVolume, _soundVolume);
     }
     #endregion
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Torvabex;
 
 /// <summary>
 /// Lists the endings the character has unlocked and, after confirmation, starts the chosen ending's

@@ -1,4 +1,3 @@
-using DataName;
 using System.Collections;
 using UnityEngine;
 

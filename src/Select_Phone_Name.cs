@@ -1,5 +1,4 @@
 using UnityEngine;
-using Torvabex;
 
 public class Select_Phone_Name : UnityEngine.MonoBehaviour {
 

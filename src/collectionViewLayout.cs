@@ -1,6 +1,5 @@
 using UnityEngine;
 using SA.Common.Pattern;
-using Split_Unicode;
 
 
 /// <summary>
@@ -18,7 +17,7 @@ public class collectionViewLayout : MonoBehaviour {
 	public UILabel labelWorkLength;
 	public UILabel labelHashTag;
 	public BtCollectionImageLayout[] btCollectionImageLayouts;
-	public BtEndingStoryLayout[] btEndingStoryLayouts;
+	public BtEndingLayout[] btEndingStoryLayouts;
 
     private string audioId;
 
@@ -196,7 +195,7 @@ public class collectionViewLayout : MonoBehaviour {
         return result;
     }
     
-    public void OnClickBtEndingStory(BtEndingStoryLayout _layout)
+    public void OnClickBtEndingStory(BtEndingLayout _layout)
     {
         // Story day 15 is passed together with the chosen ending type.
         BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, SceneList.Story.ToString(), Singleton<BaseSingleton>.Instance.GetStorySendData(this.who, 15, _layout.endingType));

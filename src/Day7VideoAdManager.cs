@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-public class Day7VideoManager : Singleton<Day7VideoManager>
+public class Day7VideoAdManager : Singleton<Day7VideoAdManager>
 {
     // aos : 보상형 광고 Added admob video
     private string AOSVideoId = "YOUR_ANDROID_REWARDED_AD_UNIT_ID";
@@ -30,7 +30,7 @@ public class Day7VideoManager : Singleton<Day7VideoManager>
     /// Subscribers run once per rewarded view, half a second after the ad closes, never while it is
     /// still on screen.
     /// </summary>
-    public event Action OnVideoReward
+    public event Action Day7VideoAdFinished
     {
         add
         {

@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Base of every scene's main script. It keeps the popups (layers) open on the scene; a wait
+/// layer opens only once the layers before it have closed.
+/// </summary>
+public class BCScene : MonoBehaviour
+{
+    public List<BCLayer> _activeLayers = new List<BCLayer>();
+    private Queue<BCLayer> waitLayers = new Queue<BCLayer>();
+
+    protected virtual void Awake()
+    {
+        BCSceneManager.Instance.AddLoadedScene(this);
+    }
+
+    /// <summary>Called once the scene is loaded, with the data of the scene change.</summary>
+    public virtual void StartWithData(Dictionary<string, object> datas)
+    {
+    }
+
+    public virtual void EndScene()
+    {
+        BCSceneManager.Instance.PopScene();
+    }
+
+    public virtual void BackPressed()
+    {
+        EndScene();
+    }
+
+    public void AddLayer(BCLayer layer)
+    {
+        _activeLayers.Add(layer);
+        layer.scene = this;
+        layer.StartLayer();
+    }
+
+    public void AddWaitLayer(BCLayer layer)
+    {
+        if (_activeLayers.Count == 0 && waitLayers.Count == 0)
+        {
+            AddLayer(layer);
+        }
+        else
+        {
+            layer.gameObject.SetActive(false);
+            waitLayers.Enqueue(layer);
+        }
+    }
+
+    internal void RemoveLayer(BCLayer layer)
+    {
+        _activeLayers.Remove(layer);
+    }
+
+    internal void OpenWaitLayer()
+    {
+        while (_activeLayers.Count == 0 && waitLayers.Count > 0)
+        {
+            BCLayer next = waitLayers.Dequeue();
+            if (next != null)
+            {
+                next.gameObject.SetActive(true);
+                AddLayer(next);
+            }
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test plays on a fresh world with its own save file and its own copies of the local
+/// servers, in English.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    protected readonly GamePlayer player = new GamePlayer(null);
+
+    protected GameTest()
+    {
+        Directory.CreateDirectory(folder);
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("en-US");
+        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(folder, "save.json"));
+        foreach (string server in new[] { "CouponServer", "TimeEventServer" })
+        {
+            string copy = Path.Combine(folder, server);
+            Directory.CreateDirectory(copy);
+            foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, server)))
+                File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
+            Environment.SetEnvironmentVariable(server == "CouponServer" ? "URL_COUPON" : "URL_TIMEEVENT", new Uri(copy + "/").AbsoluteUri);
+        }
+        UnityEngine.Random.InitState(7);
+        player.Boot();
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(folder, true);
+    }
+
+    protected string Run(params string[] commands)
+    {
+        return string.Concat(commands.Select(player.Run));
+    }
+
+    protected static SaveData Save { get { return Singleton<SaveData>.Instance; } }
+
+    protected static string CurrentScene { get { return BCSceneManager.Instance.CurrentScene()?.name; } }
+
+    protected T Find<T>(int n = 1) where T : Component
+    {
+        return (T)player.FindComponent(typeof(T).Name + "#" + n);
+    }
+}
