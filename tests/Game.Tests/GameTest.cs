@@ -47,6 +47,20 @@ public abstract class GameTest : IDisposable
 
     protected static string CurrentScene { get { return BCSceneManager.Instance.CurrentScene()?.name; } }
 
+    /// <summary>Intro, title, and the permission screen when it shows: on to the main menu.</summary>
+    protected void EnterMain()
+    {
+        Run("send DestroyObj", "tap OnClickIllust", "wait 1");
+        if (CurrentScene == "Permission") Run("tap PopupApplyClicked", "wait 1");
+    }
+
+    /// <summary>The first tap of a main-menu button downloads the bundles; the buttons work after.</summary>
+    protected void LoadBundles()
+    {
+        Run("tap Main.OnClickBtSetting", "wait 3");
+        Assert.True(Singleton<BaseSingleton>.Instance.bundleLoadComplete);
+    }
+
     protected T Find<T>(int n = 1) where T : Component
     {
         return (T)player.FindComponent(typeof(T).Name + "#" + n);
