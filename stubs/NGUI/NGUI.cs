@@ -65,6 +65,7 @@ public class UIButton : UIButtonColor
 }
 
 /// <summary>A method on a script that a widget calls back, as wired in the scene.</summary>
+[System.Serializable]
 public class EventDelegate
 {
     public MonoBehaviour target;

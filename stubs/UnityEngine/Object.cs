@@ -169,7 +169,13 @@ namespace UnityEngine
         {
             if (t.IsArray) return Copyable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Copyable(t.GetGenericArguments()[0]);
-            return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t);
+            return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || IsSerializableClass(t);
+        }
+
+        /// <summary>A class of the game or a library marked [Serializable]: Unity copies it field by field.</summary>
+        static bool IsSerializableClass(Type t)
+        {
+            return t.IsClass && t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         static object CopyValue(object value, Dictionary<Object, Object> map)
@@ -185,6 +191,13 @@ namespace UnityEngine
             {
                 var copy = (IList)Activator.CreateInstance(value.GetType());
                 foreach (object item in list) copy.Add(CopyValue(item, map));
+                return copy;
+            }
+            if (value != null && IsSerializableClass(value.GetType()))
+            {
+                object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(value.GetType());
+                foreach (FieldInfo f in value.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+                    f.SetValue(copy, CopyValue(f.GetValue(value), map));
                 return copy;
             }
             return value;

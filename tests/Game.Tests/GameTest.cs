@@ -45,6 +45,11 @@ public abstract class GameTest : IDisposable
 
     protected static SaveData Save { get { return Singleton<SaveData>.Instance; } }
 
+    protected static CharacterType Boy(int n)
+    {
+        return Save.characterdata[(CharacterList)n];
+    }
+
     protected static string CurrentScene { get { return BCSceneManager.Instance.CurrentScene()?.name; } }
 
     /// <summary>Intro, title, and the permission screen when it shows: on to the main menu.</summary>
@@ -57,7 +62,8 @@ public abstract class GameTest : IDisposable
     /// <summary>The first tap of a main-menu button downloads the bundles; the buttons work after.</summary>
     protected void LoadBundles()
     {
-        Run("tap Main.OnClickBtSetting", "wait 3");
+        Run("wait 0.2");
+        if (!Singleton<BaseSingleton>.Instance.bundleLoadComplete) Run("tap Main.OnClickBtSetting", "wait 3");
         Assert.True(Singleton<BaseSingleton>.Instance.bundleLoadComplete);
     }
 
