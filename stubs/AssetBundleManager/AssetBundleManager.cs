@@ -20,13 +20,16 @@ public class AssetBundleManager : Singleton<AssetBundleManager>
     readonly Dictionary<string, float> soundSeconds = new Dictionary<string, float>();
     readonly Dictionary<string, UnityEngine.Object> made = new Dictionary<string, UnityEngine.Object>();
 
+    /// <summary>Seconds each bundle takes to arrive.</summary>
+    const float secondsPerBundle = 0.1f;
+
     /// <summary>Fetches the bundles in order, reporting each; one that can't be had stops the request.</summary>
     public IEnumerator assetBundleRequestArray(string[] urls, int version)
     {
         for (int i = 0; i < urls.Length; i++)
         {
             string path = new Uri(urls[i]).LocalPath;
-            yield return null;
+            yield return new WaitForSeconds(secondsPerBundle);
             if (!File.Exists(path))
             {
                 Debug.LogError("Bundle download failed: " + urls[i]);

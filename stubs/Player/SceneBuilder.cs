@@ -35,7 +35,7 @@ public class SceneBuilder
         {
             case "Boot": BuildBoot(); break;
             case "Permission": Root("Permission", typeof(Permission)); break;
-            case "Main": Root("Main", typeof(Main), typeof(PremiumManager), typeof(TopbarManager)); break;
+            case "Main": Root("Main", typeof(Main), typeof(PremiumManager), typeof(TopbarManager), typeof(TimeEventRewardManager)); break;
             case "Choice": BuildChoice(); break;
             case "Story": Root("Story", typeof(Story), typeof(StoryManager)); break;
             case "RoomNight": Root("RoomNight", typeof(RoomNight), typeof(RoomManager), typeof(TopbarManager)); break;
