@@ -2,13 +2,14 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Base of every scene's main script. It keeps the popups (layers) open on the scene; a wait
-/// layer opens only once the layers before it have closed.
+/// Base of every scene's main script. It keeps the popups (layers) open on the scene. Wait layers
+/// queue among themselves: one opens once the wait layer before it has closed.
 /// </summary>
 public class BCScene : MonoBehaviour
 {
     public List<BCLayer> _activeLayers = new List<BCLayer>();
     private Queue<BCLayer> waitLayers = new Queue<BCLayer>();
+    private BCLayer openWaitLayer;
 
     protected virtual void Awake()
     {
@@ -39,8 +40,9 @@ public class BCScene : MonoBehaviour
 
     public void AddWaitLayer(BCLayer layer)
     {
-        if (_activeLayers.Count == 0 && waitLayers.Count == 0)
+        if (openWaitLayer == null)
         {
+            openWaitLayer = layer;
             AddLayer(layer);
         }
         else
@@ -55,16 +57,24 @@ public class BCScene : MonoBehaviour
         _activeLayers.Remove(layer);
     }
 
+    /// <summary>Once the open wait layer has closed, the next one in the queue opens.</summary>
     internal void OpenWaitLayer()
     {
-        while (_activeLayers.Count == 0 && waitLayers.Count > 0)
+        while (openWaitLayer == null && waitLayers.Count > 0)
         {
             BCLayer next = waitLayers.Dequeue();
             if (next != null)
             {
+                openWaitLayer = next;
                 next.gameObject.SetActive(true);
                 AddLayer(next);
             }
         }
+    }
+
+    internal void CloseWaitLayer(BCLayer layer)
+    {
+        if (openWaitLayer == layer)
+            openWaitLayer = null;
     }
 }

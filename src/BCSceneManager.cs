@@ -82,13 +82,19 @@ public class BCSceneManager : MonoBehaviour
                 break;
 
             case ACTION.ACTION_POPFORNAME:
-                while (sceneStack.Count > 0 && sceneStack[sceneStack.Count - 1].name != sceneName)
-                    UnloadTop();
-                // A name that is not on the stack is loaded anew.
-                if (sceneStack.Count == 0)
-                    LoadScene(sceneName, data);
-                else
+                if (IsContainsScene(sceneName))
+                {
+                    while (sceneStack[sceneStack.Count - 1].name != sceneName)
+                        UnloadTop();
                     sceneStack[sceneStack.Count - 1].scene.SetActive(true);
+                }
+                else
+                {
+                    // A scene that is not on the stack replaces the current one.
+                    if (sceneStack.Count > 0)
+                        UnloadTop();
+                    LoadScene(sceneName, data);
+                }
                 break;
         }
 

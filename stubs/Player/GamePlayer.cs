@@ -36,6 +36,7 @@ public class GamePlayer
         foreach (var pair in initialStatics) pair.Key.SetValue(null, pair.Value);
         PlayerPrefs.Reload();
         toastsSeen.Clear();
+        commandOutput.Clear();
         EngineHost.LogSink = Print;
         SceneManager.sceneBuilder = new SceneBuilder().Build;
         SceneManager.LoadScene("Boot");
@@ -61,12 +62,13 @@ public class GamePlayer
         commandOutput.AppendLine(line);
     }
 
-    /// <summary>Carries out one command line and answers what it printed.</summary>
+    /// <summary>Carries out one command line and answers what was printed since the last command.</summary>
     public string Run(string line)
     {
-        commandOutput.Clear();
         Execute(line);
-        return commandOutput.ToString();
+        string printed = commandOutput.ToString();
+        commandOutput.Clear();
+        return printed;
     }
 
     /// <summary>Carries out one command line; false once the player quits.</summary>
@@ -185,7 +187,8 @@ public class GamePlayer
         foreach (Component target in targets)
         {
             MethodInfo method = target.GetType().GetMethods(flags)
-                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length && !m.IsGenericMethod);
+                .FirstOrDefault(m => m.Name == methodName && !m.IsGenericMethod && args.Length <= m.GetParameters().Length
+                    && args.Length >= m.GetParameters().Count(p => !p.IsOptional));
             if (method == null) continue;
             object[] values = Convert(method.GetParameters(), args);
             foreach (object value in values)
@@ -197,6 +200,7 @@ public class GamePlayer
                     return;
                 }
             }
+            if (isTap && TakesNoTap(target, method, values)) return;
             Print(string.Format("> {0}.{1}", target.GetType().Name, methodName));
             EngineHost.Run(target, method, values);
             if (isTap) EngineHost.PressMouse();
@@ -206,9 +210,24 @@ public class GamePlayer
         throw new PlayerException(string.Format("No active component has {0}({1} arguments): {2}", methodName, args.Length, spec));
     }
 
+    /// <summary>A disabled or hidden button takes no tap.</summary>
+    bool TakesNoTap(Component target, MethodInfo method, object[] values)
+    {
+        for (Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            if (!SceneBuilder.clickButtons.TryGetValue(t.Name + "." + method.Name, out Func<Component, object[], UIButton> find)) continue;
+            UIButton button = find(target, values);
+            if (button == null || (button.isEnabled && button.gameObject.activeInHierarchy)) return false;
+            Print(string.Format("({0} is disabled: no tap)", button.name));
+            return true;
+        }
+        return false;
+    }
+
     object[] Convert(ParameterInfo[] parameters, string[] args)
     {
-        var values = new object[args.Length];
+        var values = new object[parameters.Length];
+        for (int i = args.Length; i < parameters.Length; i++) values[i] = parameters[i].DefaultValue;
         for (int i = 0; i < args.Length; i++)
         {
             Type t = parameters[i].ParameterType;

@@ -21,6 +21,27 @@ public class SceneBuilder
     readonly Dictionary<string, Action<object, int>> elementSetups = new Dictionary<string, Action<object, int>>();
     readonly Dictionary<Type, Action<Component>> componentSetups = new Dictionary<Type, Action<Component>>();
 
+    /// <summary>
+    /// The NGUI button whose On Click calls a method, found from the method's component (and its
+    /// arguments): a disabled button takes no tap.
+    /// </summary>
+    public static readonly Dictionary<string, Func<Component, object[], UIButton>> clickButtons = new Dictionary<string, Func<Component, object[], UIButton>>
+    {
+        { "StoryManager.OnClickStoryBox", (c, a) => ((StoryManager)c).storyboxManager.btStoryBox },
+        { "StoryBoxManager.OnClickBtChoice", (c, a) => ((ChoiceLayout)a[0]).BtChoice },
+        { "IntroManager.OnClickIntro", (c, a) => ((IntroManager)c).button },
+        { "RoomParty.OnClickBtJoin", (c, a) => ((RoomParty)c).btJoin },
+        { "ArrivalAlarmManager.OnClickMessageBox", (c, a) => ((ArrivalAlarmManager)c).button },
+        { "DatecutManager.OnClickNext", (c, a) => ((DatecutManager)c).btNext },
+        { "LookChangeItemManager.OnClickBtOpen", (c, a) => ((LookChangeItemManager)c).btOpen },
+        { "ItemData.OnClickBtPlay", (c, a) => ((ItemData)c).btPlay },
+        { "ItemData.OnClickBtPreview", (c, a) => ((ItemData)c).BtPreview },
+        { "Item_None.OnClickBtPlay", (c, a) => ((Item_None)c).itemData.btPlay },
+        { "SelEnding.OnClickBtEnding", (c, a) => ((BtEndingLayout)a[0]).button },
+        { "collectionViewLayout.OnClickBtEndingStory", (c, a) => ((BtEndingLayout)a[0]).button },
+        { "PopupCharge.OnClickBtEvent", (c, a) => ((PopupCharge)c).eventBts[(int)(ChargeEventType)a[0] - 1] },
+    };
+
     static readonly Type[] widgetTypes = { typeof(UIRect), typeof(UIWidgetContainer), typeof(UIInput), typeof(UITweener), typeof(TextFx.TextFxNGUI), typeof(AudioObject) };
 
     public SceneBuilder()
@@ -271,7 +292,6 @@ public class SceneBuilder
         // Arrays the code indexes, with their sizes.
         sizes["CharacterManager.spriteLook"] = Enum.GetValues(typeof(LookChangeItemType)).Length;
         sizes["StoryManager.characterPos"] = 3;
-        sizes["StoryBoxManager.choiceLayouts"] = 3;
         sizes["StoryBoxManager.choicePointAniParent"] = Enum.GetValues(typeof(StoryChoiceType)).Length;
         sizes["Select_Phone.SelectObjs"] = Enum.GetValues(typeof(SelectType)).Length;
         sizes["Select_Phone.underLineObjs"] = 5;
@@ -292,9 +312,7 @@ public class SceneBuilder
         sizes["TopbarManager.OnOffGrids"] = 3;
         sizes["PopupCharge.socialObjs"] = 4;
 
-        elementTypes["StoryBoxManager.choiceLayouts"] = i => i == 0 ? typeof(Choice1Layout) : typeof(ChoiceLayout);
         elementTypes["Skinship.btSkinshipLayout"] = i => i == 8 ? typeof(BtBirdkissLayout) : typeof(BtSkinshipLayout);
-        elementSetups["StoryBoxManager.choiceLayouts"] = (o, i) => ((ChoiceLayout)o).choiceType = (StoryChoiceType)i;
         elementSetups["Skinship.btSkinshipLayout"] = (o, i) => ((BtSkinshipLayout)o).type = (SkinshipType)(i + 1);
         elementSetups["SelEnding.btEndingLayouts"] = (o, i) => ((BtEndingLayout)o).endingType = (EndingType)(i + 1);
         elementSetups["collectionViewLayout.btEndingStoryLayouts"] = (o, i) => ((BtEndingLayout)o).endingType = (EndingType)(i + 1);
@@ -323,7 +341,7 @@ public class SceneBuilder
             "Base.illustObj", "Permission.m_PermissionPopup",
             "StoryManager.itemcutObj", "StoryManager.minicutObj", "StoryManager.datecutObj", "StoryManager.illustObj",
             "StoryManager.arrivalAlarm", "StoryManager.alphaEffectObj",
-            "StoryBoxManager.choiceObj", "StoryBoxManager.sadDescriptionObj", "StoryBoxManager.btSkip",
+            "StoryBoxManager.sadDescriptionObj", "StoryBoxManager.btSkip",
             "ChoiceLayout.sadPointObj", "Choice1Layout.ChargeChoiceObj",
             "RoomDate.MessageArrivalObj", "RoomDate.MessageObj", "RoomParty.coverObj",
             "PopupManager_Skinship.popupSkinshipDescriptionObj", "BtBirdkissLayout.BirdKissDescriptionObj",
@@ -388,6 +406,28 @@ public class SceneBuilder
         };
         componentSetups[typeof(Skinship)] = c =>
             ((Skinship)c).labelAction = Child(c.gameObject, "labelAction", typeof(UILabel), typeof(TextFx.TextFxNGUI)).GetComponent<UILabel>();
+        componentSetups[typeof(StoryManager)] = c =>
+        {
+            // The story box: the box object carries its manager, with the box button inside.
+            var story = (StoryManager)c;
+            story.storyBoxObj = Child(c.gameObject, "storyBoxObj");
+            story.storyboxManager = story.storyBoxObj.AddComponent<StoryBoxManager>();
+            Setup(story.storyboxManager);
+        };
+        componentSetups[typeof(StoryBoxManager)] = c =>
+        {
+            // The choice buttons sit on the choice panel.
+            var box = (StoryBoxManager)c;
+            box.choiceObj = Child(c.gameObject, "choiceObj");
+            box.choiceObj.SetActive(false);
+            box.choiceLayouts = new ChoiceLayout[3];
+            for (int i = 0; i < box.choiceLayouts.Length; i++)
+            {
+                Type type = i == 0 ? typeof(Choice1Layout) : typeof(ChoiceLayout);
+                box.choiceLayouts[i] = (ChoiceLayout)Child(box.choiceObj, "choiceLayouts[" + i + "]", type).GetComponent(type);
+                box.choiceLayouts[i].choiceType = (StoryChoiceType)i;
+            }
+        };
         componentSetups[typeof(CharacterLookChangeManager)] = c =>
         {
             var manager = (CharacterLookChangeManager)c;

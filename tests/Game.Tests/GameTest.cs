@@ -67,6 +67,14 @@ public abstract class GameTest : IDisposable
         Assert.True(Singleton<BaseSingleton>.Instance.bundleLoadComplete);
     }
 
+    /// <summary>The main menu with its bundles loaded and no popup open ("not today" ticked for the coin offer).</summary>
+    protected void ReadyMain()
+    {
+        Save.AddIsNViewToday(PopupPremiumType.COIN);
+        EnterMain();
+        LoadBundles();
+    }
+
     protected T Find<T>(int n = 1) where T : Component
     {
         return (T)player.FindComponent(typeof(T).Name + "#" + n);

@@ -88,9 +88,8 @@ public class ServerTests : GameTest
         long money = Save.money;
         Run("tap Main.OnClickBtCupon", "set PopupCupon.InputData WELCOME02026", "tap PopupCupon.InputCode");
         Assert.Equal(money + 1000, Save.money);
-        Run("back");
         Assert.NotNull(Find<PopupCuponReward>());
-        Run("back");
+        Run("back", "back");
 
         Run("tap Main.OnClickBtCupon", "set PopupCupon.InputData WELC-OME0-2026", "tap PopupCupon.InputCode");
         Run("set PopupCupon.InputData NOT-A-CODE", "tap PopupCupon.InputCode");
