@@ -75,6 +75,46 @@ public abstract class GameTest : IDisposable
         LoadBundles();
     }
 
+    /// <summary>A run with a boy, introduced, on the given day, and a player name.</summary>
+    protected void StartRun(int boy, int day)
+    {
+        Save.isWatchedPrologue = true;
+        Save.SetUserName(new NameType { firstName = "Mina", secondName = "Kim" }, r => { });
+        Save.who = (CharacterList)boy;
+        Boy(boy).isIntroduce = true;
+        for (int d = 1; d < day; d++) Boy(boy).ChangeSceneData(true);
+    }
+
+    /// <summary>Continue from the main menu into the boy's night room on that day.</summary>
+    protected void EnterRoomNight(int boy, int day)
+    {
+        StartRun(boy, day);
+        Boy(boy).ChangeSceneData(false, true);
+        ReadyMain();
+        Run("tap Main.OnClickBtContinue", "wait 1");
+        Assert.Equal("RoomNight", CurrentScene);
+    }
+
+    /// <summary>Reads the story on to its end, answering each choice with the given one.</summary>
+    protected string PlayStory(int choice = 1)
+    {
+        var output = new System.Text.StringBuilder();
+        for (int i = 0; i < 200 && CurrentScene == "Story"; i++)
+        {
+            StoryManager story = Find<StoryManager>();
+            StoryBoxManager box = story.storyboxManager;
+            if (box.choiceObj.activeSelf)
+                output.Append(Run("tap StoryBoxManager.OnClickBtChoice ChoiceLayout#" + choice));
+            else if (story.arrivalAlarm.gameObject.activeSelf && story.arrivalAlarm.button.isEnabled)
+                output.Append(Run("tap ArrivalAlarmManager.OnClickMessageBox"));
+            else if (box.btStoryBox.isEnabled && box.gameObject.activeInHierarchy)
+                output.Append(Run("tap OnClickStoryBox"));
+            else
+                output.Append(Run("wait 0.2"));
+        }
+        return output.Append(Run("wait 1")).ToString();
+    }
+
     protected T Find<T>(int n = 1) where T : Component
     {
         return (T)player.FindComponent(typeof(T).Name + "#" + n);

@@ -145,3 +145,38 @@ public class ShopTests : GameTest
         Assert.Contains(topbar.MoneyAniParent.GetComponentsInChildren<MoneyAni>(false), m => m.labelValue.text == "-200");
     }
 }
+
+public class AdTests : GameTest
+{
+    [Fact]
+    public void Money_prompt_opens_for_a_dearer_buy_and_yes_opens_offerwall_two()
+    {
+        EnterRoomNight(1, 2);
+        Save.money = 1000;
+        Run("wait 0.5", "tap LookChangeItem#2.OnClickBtBuy");
+        Assert.NotNull(Find<PopupLeakMoney>());
+        Assert.Contains("offerwall 2 asked for", Run("tap PopupLeakMoney.OnClickBtYes"));
+        Assert.Equal(1000, Save.money);
+    }
+
+    [Fact]
+    public void Ads_front_after_the_first_entry_icon_under_popups_mid_after_day_three()
+    {
+        string first = Run("send DestroyObj", "tap OnClickIllust", "wait 1", "tap PopupApplyClicked", "wait 1");
+        Assert.DoesNotContain("front ad asked for", first);
+        Assert.Contains("popup asked for: sleepingdeliverygb", first);
+        Assert.True(Day7ADLib.Instance.isMainIconShown);
+        Run("tap Main.OnClickBtCoin");
+        Assert.False(Day7ADLib.Instance.isMainIconShown);
+        Run("wait 3");
+        Assert.True(Day7ADLib.Instance.isMainIconShown);
+
+        StartRun(1, 3);
+        Boy(1).ChangeSceneData(false, true);
+        player.Boot();
+        Assert.Contains("front ad asked for", Run("send DestroyObj", "tap OnClickIllust", "wait 1"));
+        LoadBundles();
+        Run("tap Main.OnClickBtContinue", "wait 1", "tap RoomNight.OnClickBtStory", "wait 1");
+        Assert.Contains("mid ad asked for", PlayStory());
+    }
+}
