@@ -123,7 +123,7 @@ public class GamePlayer
 
     // ---------- finding what a command names ----------
 
-    class PlayerException : Exception
+    public class PlayerException : Exception
     {
         public PlayerException(string message) : base(message) { }
     }
