@@ -95,6 +95,17 @@ public abstract class GameTest : IDisposable
         Assert.Equal("RoomNight", CurrentScene);
     }
 
+    /// <summary>From the night room to the day's story (through the date invitation on date days).</summary>
+    protected void EnterDayStory(int boy, int day)
+    {
+        EnterRoomNight(boy, day);
+        Run("tap RoomNight.OnClickBtStory", "wait 1");
+        if (CurrentScene == "RoomDate") Run("wait 1", "tap RoomDate.OnClickBtArrivalOk", "tap RoomDate.OnClickMessageBtYes", "wait 1");
+        Assert.Equal("Story", CurrentScene);
+    }
+
+    protected string Ment { get { return Find<StoryManager>().storyboxManager.labelMent.text; } }
+
     /// <summary>Reads the story on to its end, answering each choice with the given one.</summary>
     protected string PlayStory(int choice = 1)
     {
