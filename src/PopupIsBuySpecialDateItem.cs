@@ -101,7 +101,7 @@ public class PopupIsBuySpecialDateItem : BCLayer
     {
         LookChangeSetData itemdata = Singleton<GetXmlData>.Instance.dicLookChangeSetData[who][3];
 
-        if (Singleton<BaseSingleton>.Instance.IsEnoughMoney(itemdata.price, true))
+        if (Singleton<BaseSingleton>.Instance.IsEnoughMoney(itemdata.price, false))
         {
             Singleton<SaveData>.Instance.characterdata[who].ChangeItemData(3);
             Singleton<SaveData>.Instance.money -= itemdata.price;

@@ -104,6 +104,13 @@ public abstract class GameTest : IDisposable
         Assert.Equal("Story", CurrentScene);
     }
 
+    /// <summary>Pushes the story of that day as the rooms do.</summary>
+    protected void PushStory(int boy, int day, EndingType ending = EndingType.NONE)
+    {
+        BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Story", Singleton<BaseSingleton>.Instance.GetStorySendData((CharacterList)boy, day, ending));
+        Run("wait 1");
+    }
+
     protected string Ment { get { return Find<StoryManager>().storyboxManager.labelMent.text; } }
 
     /// <summary>Reads the story on to its end, answering each choice with the given one.</summary>

@@ -167,8 +167,7 @@ public class StoryFileTests : GameTest
 {
     string FileOfDay(int day, EndingType ending = EndingType.NONE)
     {
-        BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Story", Singleton<BaseSingleton>.Instance.GetStorySendData(CharacterList.BOY3, day, ending));
-        Run("wait 1");
+        PushStory(3, day, ending);
         string file = Find<StoryManager>().fileName;
         Run("back", "tap PopupWarn.OnClickBtYes", "wait 1");
         return file;
