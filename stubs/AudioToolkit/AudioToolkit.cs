@@ -1,5 +1,6 @@
 // Stand-in for the audio toolkit (AudioController and its categories, items and playing objects).
 // There is no sound device: a playing object counts its time against its clip's length and ends.
+// An ended or stopped object is kept, inactive, with its time.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -58,7 +59,7 @@ public class AudioObject : MonoBehaviour
     public string audioID { get { return item.Name; } }
     public double audioTime { get; set; }
 
-    internal bool isPlaying { get { return !stopped && this != null; } }
+    internal bool isPlaying { get { return !stopped; } }
 
     void Update()
     {
@@ -72,7 +73,7 @@ public class AudioObject : MonoBehaviour
             return;
         }
         stopped = true;
-        Destroy(gameObject);
+        gameObject.SetActive(false);
         if (EndAudioOfCategory != null) EndAudioOfCategory(audioID, item.category);
     }
 }
@@ -174,7 +175,7 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
     static void End(AudioObject o)
     {
         o.stopped = true;
-        Destroy(o.gameObject);
+        o.gameObject.SetActive(false);
         if (EndAudioOfCategory != null) EndAudioOfCategory(o.audioID, o.item.category);
     }
 
