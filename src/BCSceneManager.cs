@@ -75,26 +75,21 @@ public class BCSceneManager : MonoBehaviour
                 LoadScene(sceneName, data);
                 break;
 
-            case ACTION.ACTION_REPLACE:
-                if (sceneStack.Count > 0)
-                    UnloadTop();
-                LoadScene(sceneName, data);
-                break;
-
             case ACTION.ACTION_POPFORNAME:
                 if (IsContainsScene(sceneName))
                 {
                     while (sceneStack[sceneStack.Count - 1].name != sceneName)
                         UnloadTop();
                     sceneStack[sceneStack.Count - 1].scene.SetActive(true);
+                    break;
                 }
-                else
-                {
-                    // A scene that is not on the stack replaces the current one.
-                    if (sceneStack.Count > 0)
-                        UnloadTop();
-                    LoadScene(sceneName, data);
-                }
+                // A scene that is not on the stack replaces the current one.
+                goto case ACTION.ACTION_REPLACE;
+
+            case ACTION.ACTION_REPLACE:
+                if (sceneStack.Count > 0)
+                    UnloadTop();
+                LoadScene(sceneName, data);
                 break;
         }
 

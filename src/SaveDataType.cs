@@ -48,11 +48,6 @@ namespace SaveDataType
             return TryGetValue(key, out string raw) && int.TryParse(raw, NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
         }
 
-        public static void mSetFloat(string key, float value)
-        {
-            SetValue(key, value.ToString("R", CultureInfo.InvariantCulture));
-        }
-
         public static void mSetBool(string key, bool value)
         {
             SetValue(key, value ? "1" : "0");

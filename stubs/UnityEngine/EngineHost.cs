@@ -263,7 +263,7 @@ namespace UnityEngine
         {
             if (!owner.gameObject.activeInHierarchy || !owner.gameObject.inWorld)
             {
-                Debug.LogError(string.Format("Coroutine couldn't be started because the the game object '{0}' is inactive!", owner.name));
+                Debug.LogError(string.Format("Coroutine couldn't be started because the game object '{0}' is inactive!", owner.name));
                 return null;
             }
             var r = new Routine { owner = owner, name = name };
