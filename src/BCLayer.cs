@@ -38,10 +38,7 @@ public class BCLayer : MonoBehaviour
         BCScene owner = scene;
         scene = null;
         if (owner != null)
-        {
             owner.RemoveLayer(this);
-            owner.CloseWaitLayer(this);
-        }
 
         if (callback != null)
             callback(respond, data);

@@ -55,6 +55,8 @@ public class BCScene : MonoBehaviour
     internal void RemoveLayer(BCLayer layer)
     {
         _activeLayers.Remove(layer);
+        if (openWaitLayer == layer)
+            openWaitLayer = null;
     }
 
     /// <summary>Once the open wait layer has closed, the next one in the queue opens.</summary>
@@ -70,11 +72,5 @@ public class BCScene : MonoBehaviour
                 AddLayer(next);
             }
         }
-    }
-
-    internal void CloseWaitLayer(BCLayer layer)
-    {
-        if (openWaitLayer == layer)
-            openWaitLayer = null;
     }
 }

@@ -11,8 +11,6 @@ public class Day7OfferwallAds
 
     public static event Action<int> Event_OfferwallSuccess;
 
-    public string lastWallShown;
-
     /// <summary>A completed offer; only a test's own call reports one.</summary>
     internal static void ReportOfferwallSuccess(int point)
     {
@@ -21,7 +19,6 @@ public class Day7OfferwallAds
 
     void ShowWall(string wall)
     {
-        lastWallShown = wall;
         Debug.Log("Day7OfferwallAds: offerwall " + wall + " asked for");
     }
 

@@ -116,8 +116,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled { get { return m_Enabled && gameObject.activeInHierarchy; } }
-
         // Lifecycle bookkeeping kept by the frame loop.
         internal bool awoken, live, started;
     }
@@ -143,11 +141,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName)
         {
             EngineHost.StopCoroutines(this, methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            EngineHost.StopCoroutines(this, null);
         }
 
         public void Invoke(string methodName, float time)

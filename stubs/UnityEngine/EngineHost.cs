@@ -229,12 +229,6 @@ namespace UnityEngine
             mouseDownThisFrame = backKeyThisFrame = false;
         }
 
-        public static void RunSeconds(float seconds)
-        {
-            int frames = Math.Max(1, (int)Math.Ceiling(seconds / FrameTime - 1e-4));
-            for (int i = 0; i < frames; i++) Step();
-        }
-
         public static void PressMouse()
         {
             mouseDown = true;

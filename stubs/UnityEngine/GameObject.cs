@@ -11,7 +11,6 @@ namespace UnityEngine
         internal bool activeSelfValue = true;
         internal bool dontDestroyOnLoad;
         internal bool isPrefabRoot;
-        internal string sceneName;
 
         public Transform transform { get; private set; }
         public string tag = "Untagged";

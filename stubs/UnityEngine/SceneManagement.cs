@@ -32,11 +32,7 @@ namespace UnityEngine.SceneManagement
                 foreach (GameObject go in EngineHost.Roots())
                     if (!before.Contains(go)) made.Add(go);
             }
-            foreach (GameObject root in made)
-            {
-                root.sceneName = sceneName;
-                EngineHost.Awaken(root);
-            }
+            foreach (GameObject root in made) EngineHost.Awaken(root);
         }
     }
 }
