@@ -80,10 +80,13 @@ public class BCSceneManager : MonoBehaviour
                 {
                     while (sceneStack[sceneStack.Count - 1].name != sceneName)
                         UnloadTop();
-                    sceneStack[sceneStack.Count - 1].scene.SetActive(true);
-                    break;
+                    if (data == null)
+                    {
+                        sceneStack[sceneStack.Count - 1].scene.SetActive(true);
+                        break;
+                    }
                 }
-                // A scene that is not on the stack replaces the current one.
+                // A scene that is not on the stack, or one handed data, is loaded anew in place of the current one.
                 goto case ACTION.ACTION_REPLACE;
 
             case ACTION.ACTION_REPLACE:

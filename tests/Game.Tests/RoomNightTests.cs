@@ -27,6 +27,10 @@ public class RoomNightTests : GameTest
             else Run("back", "wait 1");
         }
         Assert.Equal("RoomNight", CurrentScene);
+        Run("tap RoomNight.OnClickBtStory", "wait 1");
+        PlayStory();
+        Run("tap Select_Phone.OnClickBtLogin", "tap IconSelect#2.OnClickIcon", "tap PopupSelect.OnClickSelect", "wait 1");
+        Assert.Equal("8DAY", Find<RoomManager>().labelDay.text);
         Run("back", "wait 1");
         Assert.Equal("Main", CurrentScene);
     }
