@@ -75,7 +75,7 @@ public class SceneBuilder
     void BuildBoot()
     {
         var boot = new GameObject("Boot");
-        foreach (Type t in new[] { typeof(Camera), typeof(Base), typeof(BaseSingleton), typeof(PopupManager_Base), typeof(BaseBannerManager), typeof(IntroManager), typeof(AudioController) })
+        foreach (Type t in new[] { typeof(Camera), typeof(Base), typeof(BaseSingleton), typeof(PopupManager_Base), typeof(BaseBannerManager), typeof(IntroManager), typeof(AudioController), typeof(Day7InappManager) })
             Setup(Child(boot, t.Name, t).GetComponent(t));
         Wire(boot);
     }

@@ -44,6 +44,9 @@ public class ShopTests : GameTest
     {
         EnterMain();
         Assert.NotNull(Find<PopupPremium>());
+        Assert.Contains("cancelled, nothing paid", Run("tap Day7InappManager.InappPurchase sp_g_package1_11000"));
+        Assert.Equal(500, Save.money);
+        Assert.True(!Save.IsBuyPremium(PremiumType.BIGCOIN) && Find<PremiumManager>().btPremiumCoinObj.activeSelf);
         Run("tap PopupPremium.OnClickBtNView");
         Assert.True(Find<PopupPremium>().checkObj.activeSelf);
         player.Boot();
