@@ -223,16 +223,16 @@ public class BaseSingleton : Singleton<BaseSingleton>
 	}
 
     /// <summary>
-    /// The clip is attached before the item lookup, so an ID missing from the audio prefab still
-    /// reaches ControlAttachAudioItem and its lookups.
+    /// An ID missing from the audio prefab returns before its clip is attached, so
+    /// ControlAttachAudioItem only looks up items that exist.
     /// </summary>
     public void SoundPlay(string _name, SettingSoundType _type, bool mobileBgmPlay = false)
     {
-        ControlAttachAudioItem(_name, _type.ToString(), true);
         if (AudioController.GetAudioItem(_name) == null)     //오디오 아이템이 프리팹 상에 명기되어있는지 체크.
         {
             return;
         }
+        ControlAttachAudioItem(_name, _type.ToString(), true);
 
         if (_type == SettingSoundType.BGM)  //BGM은 하나의 카테고리에 한번에 한 개만 플레이되어야 한다. (배경음)
         {
@@ -285,15 +285,16 @@ public class BaseSingleton : Singleton<BaseSingleton>
     }
 
 	/// <summary>
-	/// The BGM volume is saved on every voice start; if a second voice starts while the first
-	/// plays, the saved value is already the lowered 0.3.
+	/// The BGM volume is saved only when the starting voice is the only one playing, so a second
+	/// voice does not save the already lowered 0.3.
 	/// </summary>
 	private void DownVolumeOfBgmDuringPlayVoice(AudioCategory _category, string audioID)
 	{
 		if(_category == SingletonMonoBehaviour<AudioController>.Instance._GetCategory(SettingSoundType.VOICE.ToString()))
 		{			
 			float volumeBgm = SingletonMonoBehaviour<AudioController>.Instance._GetCategory(SettingSoundType.BGM.ToString()).Volume;
-			tempBgmVolume = volumeBgm;
+			if(AudioController.GetPlayingAudioObjectsInCategory(SettingSoundType.VOICE.ToString()).Count <= 1)
+				tempBgmVolume = volumeBgm;
 
 			// BGM is only ever lowered, never raised: a setting of 0.2 stays 0.2 while voice
 			// plays.
@@ -514,6 +515,10 @@ public class BaseSingleton : Singleton<BaseSingleton>
 			{
 				CheckBlockPost(mTwitterMessage, mTwitterImage);
 			}
+			else if(_twitterType == TwitterType.CAPTURE)
+			{
+				StartCoroutine(TwitterScreenShotSend(mTwitterMessage));
+			}
 		}
 	}
 	
@@ -553,10 +558,12 @@ public class BaseSingleton : Singleton<BaseSingleton>
 
 	public IEnumerator TwitterScreenShotSend(string message)
 	{
+        mTwitterMessage = message;
+
         if (!IsTwitterAuntifivated)
 		{
-            SA.Common.Pattern.Singleton<SPTwitter>.Instance.AuthenticateUser();	//OnTwitterAuth -----> 여기선 트위터 로그인인지, 인증인지 구분이 안감.
             _twitterType = TwitterType.CAPTURE;
+            SA.Common.Pattern.Singleton<SPTwitter>.Instance.AuthenticateUser();	//OnTwitterAuth -----> 여기선 트위터 로그인인지, 인증인지 구분이 안감.
         }
 		else
 		{
@@ -609,9 +616,9 @@ public class BaseSingleton : Singleton<BaseSingleton>
     //Texture2D 확장
     public Texture2D TextureFromSprite(Sprite sprite)
     {
-        // Only sprites narrower than their texture are copied out; a full-width sprite returns the
-        // shared atlas texture itself.
-        if(sprite.rect.width != sprite.texture.width)
+        // Only sprites smaller than their texture are copied out; a sprite covering the whole
+        // texture returns the texture itself.
+        if(sprite.rect.width != sprite.texture.width || sprite.rect.height != sprite.texture.height)
         {
             Texture2D texture = new Texture2D((int)sprite.rect.width, (int)sprite.rect.height);
             Color[] colors = sprite.texture.GetPixels((int) sprite.textureRect.x, 

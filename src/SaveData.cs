@@ -119,9 +119,7 @@ public class SaveData : Singleton<SaveData>
             if (_membershipGrade != value && (int)value <= (int)MembershipGrade.VIP)
             {
                 _membershipGrade = value;
-                // Sets the backing field directly, so this path does not write
-                // key_isDontGetMembership to prefs.
-                this._isDontGetMembershipReward = true;
+                this.isDontGetMembershipReward = true;
                 // The handler list is copied to a local first, so a handler unsubscribing between
                 // the null check and the call cannot leave a null delegate.
                 var tmpDelegate = ChangeMembership;
@@ -444,7 +442,8 @@ public class SaveData : Singleton<SaveData>
 
     /// <summary>
     /// Must run once before the other members are used. The sound volume list stays empty until
-    /// this loads it. A second call throws, because characterdata.Add rejects the duplicate keys.
+    /// this loads it and applies it to the audio categories. A second call throws, because
+    /// characterdata.Add rejects the duplicate keys.
     /// </summary>
     public void Init()
     {
@@ -461,6 +460,7 @@ public class SaveData : Singleton<SaveData>
         _membershipPoint = long.Parse(SaveDataType.MD5Prefs.mGetString(key_MembershipPoint, 0.ToString()));
 
         _membershipGrade = (MembershipGrade)Enum.Parse(typeof(MembershipGrade), SaveDataType.MD5Prefs.mGetString(key_membershipGrade, 0.ToString()));
+        _isDontGetMembershipReward = SaveDataType.MD5Prefs.mGetBool(key_isDontGetMembership);
 
         _userId = SaveDataType.MD5Prefs.mGetString(key_userId);
 
@@ -482,6 +482,10 @@ public class SaveData : Singleton<SaveData>
         // The default has three entries, so SettingSoundType values used as indexes must lie
         // between 0 and 2.
         _soundVolume = SaveDataType.MD5Prefs.mGetList<float>(key_soundVolume, new List<float>() { 1, 0.8f, 1 });
+        for (int i = 0; i < _soundVolume.Count; i++)
+        {
+            AudioController.GetCategory(((SettingSoundType)i).ToString()).Volume = _soundVolume[i];
+        }
 
         _isShareImage = SaveDataType.MD5Prefs.mGetList<string>(key_IsShareImage, new List<string>());
         _isShareLookChange = SaveDataType.MD5Prefs.mGetList<string>(key_IsShareLookChange, new List<string>());

@@ -84,6 +84,7 @@ public class MainMenuTests : GameTest
         player.Boot();
         EnterMain();
         LoadBundles();
+        Assert.Equal(0.25f, AudioController.GetCategory("BGM").Volume);
         Run("tap Main.OnClickBtSetting");
         Assert.Equal(0.25f, Find<PopupSettingSliderLayout>().slider.value);
         Assert.Equal(0.25f, AudioController.GetCategory("BGM").Volume);

@@ -45,6 +45,8 @@ public class SaveDataTests : GameTest
         Assert.Equal(MembershipGrade.VIP, Save.membershipGrade);
         Save.membershipPoint = 5000;
         Assert.Equal(1000, Save.membershipPoint);
+        player.Boot();
+        Assert.True(Save.isDontGetMembershipReward);
     }
 
     [Fact]

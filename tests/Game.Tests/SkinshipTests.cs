@@ -32,10 +32,12 @@ public class SkinshipTests : GameTest
         Assert.True(skinship.dialogueObj.activeSelf);
         Assert.Equal(skinship.currentSkinshipData.ment, skinship.labelMent.text);
         Assert.Contains(skinship.listSkinshipData.IndexOf(skinship.currentSkinshipData), new[] { 12, 13, 14 });
-        Run("tap Skinship.OnClickBtVoice");
+        Run("tap Skinship.OnClickBtVoice", "tap Skinship.OnClickBtVoice");
         Assert.True(AudioController.IsPlaying(skinship.currentSkinshipData.voiceFileName));
+        Assert.Equal(0.3f, AudioController.GetCategory("BGM").Volume);
 
         Run("back");
+        Assert.Equal(1f, AudioController.GetCategory("BGM").Volume);
         Assert.Equal("Skinship_NSelect", skinship.SkinshipAni.currentState);
         Assert.False(AudioController.IsPlaying(skinship.currentSkinshipData.voiceFileName));
         Run("back", "wait 1");
