@@ -18,11 +18,14 @@ public class Choice1Layout : ChoiceLayout {//경옥고, 농담제거
         isActive = false;
       }
     }
-    // The price label is only updated when the active state changes, so a new price on an already
-    // visible choice is not shown.
+    // A choice already shown takes the new price too.
     if (ChargeChoiceObj.activeSelf != isActive)
     {
       ChargeChoiceObj.SetActive(isActive);
+      labelPrice.text = price.ToString();
+    }
+    else if (isActive)
+    {
       labelPrice.text = price.ToString();
     }
   }

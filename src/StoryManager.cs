@@ -265,6 +265,32 @@ public class StoryManager : MonoBehaviour {
                 currentChPos = (CharacterPos)i;
             }
         }
+
+        // Appear and move play here, once this line's character stands in its slot.
+        SetCharacterAction(currentData.action1);
+        SetCharacterAction(currentData.action2);
+    }
+
+    void SetCharacterAction(StoryAction action)
+    {
+        switch (action)
+        {
+            case StoryAction.CH_APPEAR:
+                if (currentChPos == CharacterPos.NONE) return;
+                string tempAni_C_A = string.Format("{0}_CH_APPEAR", currentChPos);
+                characterPos[(int)currentChPos].ani.Play(tempAni_C_A);
+                break;
+
+            case StoryAction.CH_MOVE:
+                if (currentChPos == CharacterPos.NONE)
+                {
+                    Debug.LogError("포지션 값이 안 들어옴");
+                    return;
+                }
+                string tempAni_C_M = string.Format("{0}_CH_MOVE", currentChPos);
+                characterPos[(int)currentChPos].ani.Play(tempAni_C_M);
+                break;
+        }
     }
 
     void SetName()
@@ -303,9 +329,9 @@ public class StoryManager : MonoBehaviour {
         if (tempName != null)
         {
             tempName = tempName.Trim();
-            // Compares against the sprite object's name, so reapplying the same background is
-            // skipped only while the object is named after it.
-            if (bgImg.name != tempName)
+            // A blank name keeps the current background, and reapplying the background already
+            // set is skipped.
+            if (tempName != string.Empty && bgImgName != tempName)
             {
                 bgImgName = tempName;
                 if (IsDontHaveAction(currentData.action1, currentData.action2, StoryAction.FI) && IsDontHaveAction(currentData.action1, currentData.action2, StoryAction.FO))       // 페이드인 페이드 아웃이 없을때만
@@ -445,22 +471,6 @@ public class StoryManager : MonoBehaviour {
                 alphaEffect.Play("AlphaEffect_FIO");
                 break;
 
-            case StoryAction.CH_APPEAR:
-                if (currentChPos == CharacterPos.NONE) return;
-                string tempAni_C_A = string.Format("{0}_CH_APPEAR", currentChPos);
-                characterPos[(int)currentChPos].ani.Play(tempAni_C_A);
-                break;
-
-            case StoryAction.CH_MOVE:
-                if (currentChPos == CharacterPos.NONE)
-                {
-                    Debug.LogError("포지션 값이 안 들어옴");
-                    return;
-                }
-                string tempAni_C_M = string.Format("{0}_CH_MOVE", currentChPos);
-                characterPos[(int)currentChPos].ani.Play(tempAni_C_M);
-                break;
-
             case StoryAction.SHAKE:
                 // Shake duration handed to CameraShake; InitActionAlways zeroes it on the next
                 // line.
@@ -532,10 +542,17 @@ public class StoryManager : MonoBehaviour {
                 }
                 else
                 {
-                    InitData(true,StoryChoiceType.CHOICE01);
+                    StartCoroutine(WaitNextFile());
                 }
                 break;
         }
+    }
+
+    // The next file loads once this line is done, as it does after the popup's answer.
+    IEnumerator WaitNextFile()
+    {
+        yield return null;
+        InitData(true,StoryChoiceType.CHOICE01);
     }
 
     void CallbackSpecialItem(PopupRespond respond, object data)
@@ -619,8 +636,8 @@ public class StoryManager : MonoBehaviour {
             bool isBuyFIle = IsExistNextStory();
             if (isBuyFIle)
             {
-                InitData(true, choiceType);
                 isNotFirstStoryFile = true;
+                InitData(true, choiceType);
             }
             else
             {

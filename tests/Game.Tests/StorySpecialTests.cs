@@ -46,7 +46,7 @@ public class StorySpecialTests : GameTest
 
         PushStory(1, 10);
         Run("tap OnClickStoryBox", "wait 0.5", "tap OnClickStoryBox");
-        Assert.Equal("CENTER_CH_MOVE", Story.characterPos[(int)CharacterPos.CENTER].ani.currentState);
+        Assert.Equal("RIGHT_CH_MOVE", Story.characterPos[(int)CharacterPos.RIGHT].ani.currentState);
         Leave();
 
         PushStory(1, 12);

@@ -23,6 +23,8 @@ public class StoryTests : GameTest
         Assert.Equal("Day 1. The evening comes around again.", Ment);
         Assert.True(AudioController.IsPlaying("bgm_story"));
         Assert.Equal("bg_street", story.bgImg.sprite2D.name);
+        Singleton<BaseSingleton>.Instance.SoundPlay("se_not_in_prefab", SettingSoundType.EFFECT);
+        Assert.False(AudioController.IsPlaying("se_not_in_prefab"));
         Run("tap OnClickStoryBox");
         Assert.Equal("Adrian", story.storyboxManager.labelName.text);
         Assert.Equal("You came back, Mina. I was waiting.", Ment);
@@ -86,6 +88,8 @@ public class StoryTests : GameTest
         Assert.Equal(10, Save.membershipPoint);
         Assert.Equal("BOY1_4YES", Find<StoryManager>().fileName);
         Assert.True(Find<StoryManager>().isChargeFile);
+        Run("tap OnClickStoryBox", "wait 0.5");
+        Assert.Single(Find<StoryManager>().bgFIOAni.played);
         PlayStory();
         Assert.True(Boy(1).IsHasCutData(CutSaveType.DATE1));
 
