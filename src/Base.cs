@@ -44,12 +44,6 @@ public class Base : MonoBehaviour
         // This is set to true before the ad library reports back, so ToMain works even if
         // InitAdComplete never fires.
         isInitAd = true;                
-        // Start subscribes again after OnEnable already did, so SceneChangeStart and
-        // SceneChangeEnd each run twice per transition. Removing one pair changes how many times
-        // the animations are replayed.
-        BCSceneManager.Instance.SceneChageStart += SceneChangeStart;
-        BCSceneManager.Instance.SceneChageEnd += SceneChangeEnd;
-        BCSceneManager.Instance.Exit += Exit;
 
         // 불러온 Scene을 맨 앞에서부터 순차적으로 Unload하여 리소스 관리
         BCSceneManager.Instance.resourceAutoUnLoad = true;
@@ -94,6 +88,7 @@ public class Base : MonoBehaviour
     {                
         BCSceneManager.Instance.SceneChageStart += SceneChangeStart;
         BCSceneManager.Instance.SceneChageEnd += SceneChangeEnd;
+        BCSceneManager.Instance.Exit += Exit;
         SaveData.ChangeMembership += ChangeMembershipGrade;
         Day7OfferwallAds.Event_OfferwallSuccess += OfferwallSuccess;
         Day7InappManager.PurchaseSucceedEvent += InAppSuccess;
@@ -108,6 +103,7 @@ public class Base : MonoBehaviour
     {     
         BCSceneManager.Instance.SceneChageStart -= SceneChangeStart;
         BCSceneManager.Instance.SceneChageEnd -= SceneChangeEnd;
+        BCSceneManager.Instance.Exit -= Exit;
         SaveData.ChangeMembership -= ChangeMembershipGrade;
         Day7OfferwallAds.Event_OfferwallSuccess -= OfferwallSuccess;
         Day7InappManager.PurchaseSucceedEvent -= InAppSuccess;

@@ -56,7 +56,8 @@ public class PopupCharge : BCLayer {
 		//케릭터아이콘들 활성화
 		for(int i = 0;i < eventBts.Length;i++) {
 			// Walks every event button through its enum value, i + 1, to restore its joined or
-			// not-joined look from saved data.
+			// not-joined look from saved data, after a wait cut short by closing the popup.
+			eventBts[i].enabled = true;
 			SetEventBts((ChargeEventType)(i + 1));
 		}
 
@@ -511,8 +512,8 @@ public class PopupCharge : BCLayer {
 		// Same index rule as SetEventBts: enum value minus one.
 		int index = (int)_type - 1;
 		eventBts[index].enabled = false;
-		// If the popup is disabled during the wait, Unity stops the coroutine and the button can
-		// stay disabled.
+		// If the popup is disabled during the wait, Unity stops the coroutine; OnEnable enables
+		// the button again.
 		yield return new WaitForSeconds(1.5f);
 		eventBts[index].enabled = true;
 	}

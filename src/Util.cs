@@ -206,9 +206,11 @@ public class Util : MonoBehaviour
 
 public sealed class iRandom
 {
+    static System.Random random = new System.Random((int)DateTime.Now.Ticks);
+
     public static System.Random Random()
     {
-        return new System.Random((int)DateTime.Now.Ticks);
+        return random;
     }
 
     /// <summary>

@@ -41,7 +41,7 @@ public class BootTests : GameTest
         Animator curtain = Find<Base>().sceneChangeAni;
         GameObject banner = Singleton<BaseBannerManager>.Instance.bannerObj;
         Run("send DestroyObj", "tap OnClickIllust", "wait 1");
-        Assert.Equal(new[] { "SceneDisappear", "SceneDisappear", "SceneAppear", "SceneAppear" }, curtain.statesPlayed);
+        Assert.Equal(new[] { "SceneDisappear", "SceneAppear" }, curtain.statesPlayed);
         Assert.False(banner.activeSelf);
 
         Run("tap PopupApplyClicked", "wait 1");
