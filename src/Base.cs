@@ -192,10 +192,10 @@ public class Base : MonoBehaviour
             for (int j = 1; j < 15; j++)
             {
                 string sceneName = string.Format("BOY{0}_{1}", i, j);
-                var tt = new string[] { sceneName, string.Format ("{0}YES", sceneName),  string.Format ("{0}NO", sceneName)};
-                foreach (var ii in tt)
+                var fileNames = new string[] { sceneName, string.Format ("{0}YES", sceneName),  string.Format ("{0}NO", sceneName)};
+                foreach (var fileName in fileNames)
                 {
-                    list.Add(ii);
+                    list.Add(fileName);
                 }
             }
 

@@ -185,7 +185,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
     /// NORMAL is always first; SAD is added at 15 or more sad points unless that ending is already
     /// saved, and HAPPY is added when happy plus buff points reach the per-character limit.
     /// </summary>
-    public List<EndingType> IsWhitchEnding(CharacterList who)
+    public List<EndingType> GetAchievedEndingTypes(CharacterList who)
     {
         List<EndingType> endingList = new List<EndingType>();
         CharacterType ct = SaveData.Instance.characterdata[who];
@@ -481,7 +481,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
 	private Texture2D mTwitterImage;
 
 	private static bool IsAuthenticated = false;
-	private static bool IsTwitterAuntifivated = false;
+	private static bool IsTwitterAuthenticated = false;
 	private static bool isCheckTwitterAuth = false;
 
 
@@ -505,7 +505,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
 		isCheckTwitterAuth = true;
 		if(res.IsSucceeded) 
 		{
-			IsTwitterAuntifivated = true;
+			IsTwitterAuthenticated = true;
 
 			if(_twitterType == TwitterType.MESSAGE)
 			{
@@ -526,7 +526,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
 	{
         mTwitterMessage = message;
 
-		if(!IsTwitterAuntifivated)
+		if(!IsTwitterAuthenticated)
 		{
 			_twitterType = TwitterType.MESSAGE;
 			SA.Common.Pattern.Singleton<SPTwitter>.Instance.AuthenticateUser();	//OnTwitterAuth ---> 여기선 트위터 로그인인지, 인증인지 구분이 안감.
@@ -544,7 +544,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
         mTwitterMessage = message;
 		mTwitterImage = image;
 
-		if(!IsTwitterAuntifivated)
+		if(!IsTwitterAuthenticated)
 		{
 			_twitterType = TwitterType.IMAGE;
 			SA.Common.Pattern.Singleton<SPTwitter>.Instance.AuthenticateUser();	//OnTwitterAuth -----> 여기선 트위터 로그인인지, 인증인지 구분이 안감.
@@ -560,7 +560,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
 	{
         mTwitterMessage = message;
 
-        if (!IsTwitterAuntifivated)
+        if (!IsTwitterAuthenticated)
 		{
             _twitterType = TwitterType.CAPTURE;
             SA.Common.Pattern.Singleton<SPTwitter>.Instance.AuthenticateUser();	//OnTwitterAuth -----> 여기선 트위터 로그인인지, 인증인지 구분이 안감.
@@ -583,7 +583,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
 		}
 	}
 	
-	private IEnumerator TwiiterSendBlock()
+	private IEnumerator TwitterSendBlock()
 	{
         m_isTwitterBlock = true;
 
@@ -598,7 +598,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
 		if(!m_isTwitterBlock)
 		{
 			SA.Common.Pattern.Singleton<SPTwitter>.Instance.Post(status, texture);
-            StartCoroutine("TwiiterSendBlock");
+            StartCoroutine("TwitterSendBlock");
 		}
 	}
 	
@@ -607,7 +607,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
 		if(!m_isTwitterBlock)
 		{
 			SA.Common.Pattern.Singleton<SPTwitter>.Instance.Post(status);
-			StartCoroutine("TwiiterSendBlock");
+			StartCoroutine("TwitterSendBlock");
 		}
 	}
 

@@ -18,12 +18,12 @@ public class CharacterLookChangeManager : MonoBehaviour
     {
         // Paired with the unsubscribe in OnDisable, so only an enabled manager redraws the full
         // look when the premium state changes.
-        Base.ChangePremiumState += SetOnriginFrull;
+        Base.ChangePremiumState += SetOriginFull;
     }
 
     void OnDisable()
     {
-        Base.ChangePremiumState -= SetOnriginFrull;
+        Base.ChangePremiumState -= SetOriginFull;
     }
 
     public void Init(CharacterList _character)
@@ -35,7 +35,7 @@ public class CharacterLookChangeManager : MonoBehaviour
     }
 
     // 화보 전체보기 연출
-    public void SetOnriginFrull()
+    public void SetOriginFull()
     {
         characterManager_Origin.SetLookFull();
     }

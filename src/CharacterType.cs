@@ -67,7 +67,7 @@ public class CharacterType
 	public int GetHappyAndBuffPoint()
 	{
 		Debug.Log("해피포인트:" + _happyPoint + " ," + "버프포인트:" + buffPoint);
-		return _happyPoint + buffPoint + clothsBuffPoint;
+		return _happyPoint + buffPoint + clothesBuffPoint;
 	}
 	
 	const string key_buffPoint = "key_buffPoint";
@@ -83,7 +83,7 @@ public class CharacterType
 	}
 
 	int _clothesBuffPoint;
-	public int clothsBuffPoint
+	public int clothesBuffPoint
 	{
 		get
 		{
@@ -407,7 +407,7 @@ public class CharacterType
 		// Ending rewards are added to the shared SaveData membershipPoint, not to this character's
 		// sadPoint. They are sad +10, happy +15 and normal +5.
 		int _happyPoint = 0;
-		int _sadPoint = 0;
+		int _membershipPoint = 0;
 		List<CutSaveType> _listCutSaveType = new List<CutSaveType>();
 		switch(_storyType)
 		{
@@ -437,15 +437,15 @@ public class CharacterType
 			switch(_endingType)
 			{
 			case EndingType.SAD:
-					_sadPoint += 10;//새드 엔딩 종료 : + 10
+					_membershipPoint += 10;//새드 엔딩 종료 : + 10
 				break;
 			case EndingType.HAPPY:
-				_sadPoint += 15;//해피 엔딩 종료 : + 15
+				_membershipPoint += 15;//해피 엔딩 종료 : + 15
 				_listCutSaveType.Add(CutSaveType.HAPPYENDING);
 				_listCutSaveType.Add(CutSaveType.SLEEP);
 				break;
 			case EndingType.NORMAL:
-					_sadPoint += 5;//노멀 엔딩 종료 : + 5
+					_membershipPoint += 5;//노멀 엔딩 종료 : + 5
 				_listCutSaveType.Add(CutSaveType.SLEEP);
 				break;
 			}
@@ -457,9 +457,9 @@ public class CharacterType
 			// This goes through the setter so the new total is persisted.
 			happyPoint += _happyPoint;
 		}
-		if(_sadPoint != 0)
+		if(_membershipPoint != 0)
 		{
-			Singleton<SaveData>.Instance.membershipPoint += _sadPoint;
+			Singleton<SaveData>.Instance.membershipPoint += _membershipPoint;
 		}
 		
 		if(_listCutSaveType.Count > 0)
@@ -485,14 +485,14 @@ public class CharacterType
 		}
 	}
 	
-	public int GetLookChangeItemValue(LookChangeItemType dKey, int _setId = -1)
+	public int GetLookChangeItemValue(LookChangeItemType _itemType, int _setId = -1)
 	{
 		int data = 0;
 		// Eyebrow and face always come from the character defaults. Other parts come from the worn
 		// set, or from _setId when it is 0 or more.
-		if(dKey == LookChangeItemType.EYEBROW || dKey == LookChangeItemType.FACE)
+		if(_itemType == LookChangeItemType.EYEBROW || _itemType == LookChangeItemType.FACE)
 		{
-			data = GetDefaultId(dKey);
+			data = GetDefaultId(_itemType);
 		}
 		else
 		{
@@ -506,7 +506,7 @@ public class CharacterType
 				_setData = Singleton<GetXmlData>.Instance.dicLookChangeSetData[who][_setId];
 			}
 			
-			switch(dKey)
+			switch(_itemType)
 			{
 			case LookChangeItemType.BODY:
 				data = _setData.bodyId;

@@ -13,7 +13,7 @@ public class DownBtLayout : MonoBehaviour {
 
 	public GameObject pauseObj;
 
-	DownButtonState DBS;
+	DownButtonState buttonState;
 	
 	void Start()
 	{
@@ -31,7 +31,7 @@ public class DownBtLayout : MonoBehaviour {
 	
 	public void OnClickButton()
 	{
-		if(DBS == DownButtonState.Play)
+		if(buttonState == DownButtonState.Play)
 		{
 			SetState(DownButtonState.NPlay);
 		}	
@@ -58,8 +58,8 @@ public class DownBtLayout : MonoBehaviour {
 
 	void SetState(DownButtonState _changeState)
 	{
-		DBS = _changeState;
-		switch(DBS)
+		buttonState = _changeState;
+		switch(buttonState)
 		{
 			case DownButtonState.NPlay:	
 			if(AudioController.IsPlaying(GetFullAudioId()) )

@@ -6,9 +6,9 @@ using UnityEngine;
 public class ISOCODE {
 
 	public static string ISO_KOREA = "KOR";
-	public static string IOS_US = "USA";
-	public static string IOS_JAPAN = "JPN";
-	public static string IOS_TAIWAN = "TWN";
+	public static string ISO_US = "USA";
+	public static string ISO_JAPAN = "JPN";
+	public static string ISO_TAIWAN = "TWN";
 
 	public ISOCODE() {
 	}

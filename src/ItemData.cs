@@ -203,9 +203,9 @@ public class ItemData : MonoBehaviour
     /// stateObj needs at least three entries: 0 is the idle view, 1 the playing view, 2 the locked
     /// overlay.
     /// </summary>
-    public void ChangeItemState(ItemState _itemSate)
+    public void ChangeItemState(ItemState _itemState)
     {
-        itemState = _itemSate;
+        itemState = _itemState;
 
         // 1. 초기화.
         for (int i = 0; i < stateObj.Length; i++)

@@ -193,7 +193,7 @@ public class LookChangeItem : MonoBehaviour
         // All rows are refreshed, since wearing one item changes the DRESS or UNDRESS state of the
         // others.
         roomNight.lookChangeItemManager.RefreshItemValue();
-        roomNight.characterLookChangeManager.SetOnriginFrull();
+        roomNight.characterLookChangeManager.SetOriginFull();
 
         if (Event_CreateLookChangeParticle != null)
             Event_CreateLookChangeParticle();

@@ -295,7 +295,7 @@ public class Main : BCScene {
 		// load finishes at once.
 		bool bundleComplete = Singleton<BaseSingleton>.Instance.bundleLoadComplete;
 		
-		if(Singleton<SaveData>.Instance.resourceDownlodeVersion != Singleton<SaveData>.Instance.resourceDownloadVersion_Last ) // Last Version DownLoad Check
+		if(Singleton<SaveData>.Instance.resourceDownloadVersion != Singleton<SaveData>.Instance.resourceDownloadVersion_Last ) // Last Version DownLoad Check
 		{
 			CallbackPopupWarnDownload(PopupRespond.YES, new object());
 		}
@@ -311,7 +311,7 @@ public class Main : BCScene {
     {
         // Bundles are loaded only when the saved version matches the latest version; otherwise
         // CheckLoadBundle opens the download popup.
-        if(Singleton<SaveData>.Instance.resourceDownlodeVersion == Singleton<SaveData>.Instance.resourceDownloadVersion_Last)
+        if(Singleton<SaveData>.Instance.resourceDownloadVersion == Singleton<SaveData>.Instance.resourceDownloadVersion_Last)
         {
 			// 번들 수정시 리스트에 번들에 추가 필요.
             string[] downloadList = { "Background.assetBundle", "BGM.assetBundle", "BOOK.assetBundle", "SONG.assetBundle", "ETCVOICE.assetBundle"
@@ -342,7 +342,7 @@ public class Main : BCScene {
 
 	void WaitAndOpenPopupAttend()
 	{
-		if(Singleton<SaveData>.Instance.isFirstAttenToday() == true)
+		if(Singleton<SaveData>.Instance.isFirstAttendToday() == true)
 		{
 			Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(Singleton<BaseSingleton>.Instance.popupManager.popupAttendObj, null,null, true);
 			// Resetting after opening means the popup appears once per day.

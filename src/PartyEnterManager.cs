@@ -99,10 +99,10 @@ public class PartyEnterManager : MonoBehaviour {
         {
           labelGuardTalk.text = Localization.Get("text190");//"왜 나한테 하소연 하나?";
           partyEnterMessageBox.SetValue(Localization.Get("text191"));//"경옥고를 먹었다";
-          string[] choice_advicegurad = { Localization.Get("text192"), Localization.Get("text193") }; //"환금한다", "물러난다" 
+          string[] choice_adviceguard = { Localization.Get("text192"), Localization.Get("text193") }; //"환금한다", "물러난다" 
           SetActive(ChoiceObj, true);
           
-          partyEnterChoice.SetValue(choice_advicegurad);
+          partyEnterChoice.SetValue(choice_adviceguard);
           break;
         }
 

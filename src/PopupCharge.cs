@@ -215,15 +215,15 @@ public class PopupCharge : BCLayer {
 	/// <summary>
 	/// 인앱결제 키 설정
 	/// </summary>
-	/// <param name="_layout">Layout.</param>
-	public void OnClickBtInApp(ChargeInAppType _layout) {
-		Debug.LogError("인앱버튼 : " + _layout);
+	/// <param name="_type">Type.</param>
+	public void OnClickBtInApp(ChargeInAppType _type) {
+		Debug.LogError("인앱버튼 : " + _type);
 
 		// A type outside the four cases leaves the id empty and still passes it to the purchase
 		// call.
 		string productId = string.Empty;
 
-		switch(_layout) {
+		switch(_type) {
 		case ChargeInAppType.INAPP1:
 			productId = "sp_g_silver_1100";
 			break;
@@ -247,10 +247,10 @@ public class PopupCharge : BCLayer {
 	/// <summary>
 	/// 이벤트 보상 키 설정
 	/// </summary>
-	/// <param name="_layout">Layout.</param>
-	public void OnClickBtEvent(ChargeEventType _layout) {
-		Debug.LogError("이벤트버튼 : " + _layout);
-		switch(_layout) {
+	/// <param name="_type">Type.</param>
+	public void OnClickBtEvent(ChargeEventType _type) {
+		Debug.LogError("이벤트버튼 : " + _type);
+		switch(_type) {
 		case ChargeEventType.TWITTERSHARE:
 			Singleton<BaseSingleton>.Instance.currentShareType = SnsShareType.COMMEND;
 			string shareMsg = Localization.Get("text221");
@@ -281,12 +281,12 @@ public class PopupCharge : BCLayer {
 			Singleton<TwitterManager>.Instance.TwitterPostSend(message, mTex);
 			break;
 		case ChargeEventType.YELLOWFRIEND:
-			StartCoroutine(waitBtActive(_layout));
+			StartCoroutine(waitBtActive(_type));
 			Application.OpenURL("http://plus.kakao.com/home/@examplestudio");
 			break;
 		case ChargeEventType.FACEBOOKLIKE:
 			// The button is disabled for 1.5 seconds to stop repeated taps.
-			StartCoroutine(waitBtActive(_layout));
+			StartCoroutine(waitBtActive(_type));
 			//최초 클릭시 보상
 			if(!Singleton<SaveData>.Instance.GetIsJoinEvent(ChargeEventType.FACEBOOKLIKE)) {
 				Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(
@@ -315,7 +315,7 @@ public class PopupCharge : BCLayer {
 			}
 			break;
 		case ChargeEventType.TWITTERFOLLOW:
-			StartCoroutine(waitBtActive(_layout));
+			StartCoroutine(waitBtActive(_type));
 			//최초 클릭시 보상
 			if(!Singleton<SaveData>.Instance.GetIsJoinEvent(ChargeEventType.TWITTERFOLLOW)) {
 				Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(
@@ -335,7 +335,7 @@ public class PopupCharge : BCLayer {
 			}
 			break;
 		case ChargeEventType.YOUTUBE:
-			StartCoroutine(waitBtActive(_layout));
+			StartCoroutine(waitBtActive(_type));
 			//최초 클릭시 보상
 			if(!Singleton<SaveData>.Instance.GetIsJoinEvent(ChargeEventType.YOUTUBE)) {
 				Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(
@@ -359,7 +359,7 @@ public class PopupCharge : BCLayer {
 			}
 			break;
 		case ChargeEventType.INSTAGRAM:
-			StartCoroutine(waitBtActive(_layout));
+			StartCoroutine(waitBtActive(_type));
 			//최초 클릭시 보상
 			if(!Singleton<SaveData>.Instance.GetIsJoinEvent(ChargeEventType.INSTAGRAM)) {
 				Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(

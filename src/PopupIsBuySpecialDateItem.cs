@@ -13,7 +13,7 @@ public class PopupIsBuySpecialDateItem : BCLayer
     LookChangeSetData lookChangeSetData;
     CharacterList who;
 
-    private PopupSpecialDateItemState PSDS = PopupSpecialDateItemState.ITEM;
+    private PopupSpecialDateItemState viewState = PopupSpecialDateItemState.ITEM;
 
     public UI2DSprite spriteIcon;
     public UILabel labelItemName;
@@ -53,9 +53,9 @@ public class PopupIsBuySpecialDateItem : BCLayer
 
     void SetView(PopupSpecialDateItemState _changeState)
     {
-        if (this.PSDS != _changeState)
+        if (this.viewState != _changeState)
         {
-            this.PSDS = _changeState;
+            this.viewState = _changeState;
 
             for (int i = 0; i < viewObj.Length; i++)
             {
@@ -64,7 +64,7 @@ public class PopupIsBuySpecialDateItem : BCLayer
                     viewObj[i].SetActive(false);
                 }
             }
-            viewObj[(int)PSDS].SetActive(true);
+            viewObj[(int)viewState].SetActive(true);
             this.ani.Play();
         }
     }

@@ -126,11 +126,11 @@ public class PopupLevelUpMembership : BCLayer
 		for(int i=1; i<6; i++)
 		{	
 			CharacterList who = (CharacterList)i;
-			int hap = SaveData.Instance.characterdata[who].GetHappyAndBuffPoint();
+			int happyPoint = SaveData.Instance.characterdata[who].GetHappyAndBuffPoint();
 
-			if(maxPoint <= hap)
+			if(maxPoint <= happyPoint)
 			{
-				maxPoint = hap;
+				maxPoint = happyPoint;
 				whoLevelUp = who;
 			}
 

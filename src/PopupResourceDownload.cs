@@ -51,7 +51,7 @@ public class PopupResourceDownload : BCLayer
 	{
 		// Handlers are attached before the coroutine starts, so the first progress report reaches
 		// them. Matching versions take Load instead.
-		if (Singleton<SaveData>.Instance.resourceDownlodeVersion != Singleton<SaveData>.Instance.resourceDownloadVersion_Last) {
+		if (Singleton<SaveData>.Instance.resourceDownloadVersion != Singleton<SaveData>.Instance.resourceDownloadVersion_Last) {
 			Debug.Log ("!!!!!!!");
 			Singleton<AssetBundleManager>.Instance.downloadProgress += new AssetBundleManager.OnDownLoadProgress(onDownLoadProgress);
 			Singleton<AssetBundleManager>.Instance.downloadComplete += new AssetBundleManager.OnDownLoadNotification(onDownLoadComplete);
@@ -68,7 +68,7 @@ public class PopupResourceDownload : BCLayer
 
 			StartCoroutine (Singleton<AssetBundleManager>.Instance.assetBundleRequestArray (urls, Singleton<SaveData>.Instance.resourceDownloadVersion_Last));
 
-		} else if(Singleton<SaveData>.Instance.resourceDownlodeVersion == Singleton<SaveData>.Instance.resourceDownloadVersion_Last) {
+		} else if(Singleton<SaveData>.Instance.resourceDownloadVersion == Singleton<SaveData>.Instance.resourceDownloadVersion_Last) {
 			Load ();
 		}
 	}
@@ -129,7 +129,7 @@ public class PopupResourceDownload : BCLayer
 	private void onDownLoadComplete()
 	{
 		// Storing the latest version sends the next open through Load instead of a download.
-		Singleton<SaveData>.Instance.resourceDownlodeVersion = Singleton<SaveData>.Instance.resourceDownloadVersion_Last;
+		Singleton<SaveData>.Instance.resourceDownloadVersion = Singleton<SaveData>.Instance.resourceDownloadVersion_Last;
 
 		Invoke ("LoadComplete", 1f);
 	}

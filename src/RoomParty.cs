@@ -170,11 +170,11 @@ public class RoomParty : BCScene {
 			if(Singleton<BaseSingleton>.Instance.isBuyLookChangeItem(who, (int)LookChangeType.PAJAMA) && characterData.wearItemData != 1) {
 				//아니면 파자마 입혀줌 and 알림 팝업 띄워줌
 				characterData.wearItemData = 1;
-				OpenPopupPajamaClotes();
+				OpenPopupPajamaClothes();
 			}
 		}
 	}
-	void OpenPopupPajamaClotes()
+	void OpenPopupPajamaClothes()
 	{
 		//해당 옷으로 바껴준다는 팝업 띄워줌
 		LookChangeSetData lookChangeSetData = Singleton<GetXmlData>.Instance.dicLookChangeSetData[who][1];

@@ -348,15 +348,15 @@ public class SaveData : Singleton<SaveData>
     #region 로딩 데이터 다운 유무
     const string key_isDownload = "key_isDownload";
     
-    private int _resourceDownloaeVersion;
+    private int _resourceDownloadVersion;
     public int resourceDownloadVersion_Last = 2;
-    public int resourceDownlodeVersion
+    public int resourceDownloadVersion
     {
-        get { return _resourceDownloaeVersion; }
+        get { return _resourceDownloadVersion; }
         set
         {
-            _resourceDownloaeVersion = value;
-            SaveDataType.MD5Prefs.mSetInt(key_isDownload, _resourceDownloaeVersion);
+            _resourceDownloadVersion = value;
+            SaveDataType.MD5Prefs.mSetInt(key_isDownload, _resourceDownloadVersion);
         }
     }
     #endregion
@@ -464,7 +464,7 @@ public class SaveData : Singleton<SaveData>
 
         _userId = SaveDataType.MD5Prefs.mGetString(key_userId);
 
-        _resourceDownloaeVersion = SaveDataType.MD5Prefs.mGetInt(key_isDownload);
+        _resourceDownloadVersion = SaveDataType.MD5Prefs.mGetInt(key_isDownload);
         _isWatchedPrologue = SaveDataType.MD5Prefs.mGetBool(key_IsWatchedPrologue);
         _isMetPrologue = SaveDataType.MD5Prefs.mGetBool(key_IsMetPrologue);
         _numberOfVideo = SaveDataType.MD5Prefs.mGetInt(key_numberOfVideo);
@@ -489,7 +489,7 @@ public class SaveData : Singleton<SaveData>
 
         _isShareImage = SaveDataType.MD5Prefs.mGetList<string>(key_IsShareImage, new List<string>());
         _isShareLookChange = SaveDataType.MD5Prefs.mGetList<string>(key_IsShareLookChange, new List<string>());
-        _isShareMembership = SaveDataType.MD5Prefs.mGetList<string>(key_IsShareMemership, new List<string>());
+        _isShareMembership = SaveDataType.MD5Prefs.mGetList<string>(key_IsShareMembership, new List<string>());
 
         _isBuyPremium = SaveDataType.MD5Prefs.mGetList<string>(key_isBuyPremium, new List<string>());
         _isNViewToday = SaveDataType.MD5Prefs.mGetList<string>(key_isNViewToday, new List<string>());
@@ -555,7 +555,7 @@ public class SaveData : Singleton<SaveData>
     /// new day it resets the video count but leaves attendTime unchanged, so it keeps returning
     /// true until the caller assigns attendTime.
     /// </summary>
-    public bool isFirstAttenToday()
+    public bool isFirstAttendToday()
     {
         bool isToday = false;
         if ((attendTime.Day != Singleton<TimeManager>.Instance.Now.Day) || (attendTime.Month != Singleton<TimeManager>.Instance.Now.Month) || (attendTime.Year != Singleton<TimeManager>.Instance.Now.Year))
@@ -614,7 +614,7 @@ public class SaveData : Singleton<SaveData>
     #endregion
 
     #region 공유한 멤버쉽
-    const string key_IsShareMemership = "key_IsShareMemership";
+    const string key_IsShareMembership = "key_IsShareMemership";
 
     private List<string> _isShareMembership = new List<string>();
 
@@ -626,7 +626,7 @@ public class SaveData : Singleton<SaveData>
     public void AddIsShareMembership(string name)
     {
         _isShareMembership.Add(name);
-        SaveDataType.MD5Prefs.mSetList(key_IsShareMemership, _isShareMembership);
+        SaveDataType.MD5Prefs.mSetList(key_IsShareMembership, _isShareMembership);
     }
     #endregion
 

@@ -37,11 +37,11 @@ public class SelEnding : BCScene {
 			btEndingLayouts[i].SetActive(false);
 		}
 
-		List<EndingType> achivedEndingTypes = Singleton<BaseSingleton>.Instance.IsWhitchEnding(data.who);
-		Debug.Log("달성한 엔딩 : " + achivedEndingTypes);
-		for(int i=0; i<achivedEndingTypes.Count; i++)
+		List<EndingType> achievedEndingTypes = Singleton<BaseSingleton>.Instance.GetAchievedEndingTypes(data.who);
+		Debug.Log("달성한 엔딩 : " + achievedEndingTypes);
+		for(int i=0; i<achievedEndingTypes.Count; i++)
 		{
-			EndingType type = achivedEndingTypes[i];
+			EndingType type = achievedEndingTypes[i];
 			// EndingType values are taken to start at 1, so value 1 maps to slot 0; NONE is
 			// assumed to sit below that.
 			BtEndingLayout layout = btEndingLayouts[(int)type - 1];

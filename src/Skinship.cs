@@ -176,39 +176,39 @@ public class Skinship : BCScene {
   /// </summary>
   int GetSkinshipNumberOfStart(SkinshipType _skinshipType)
   {
-    int num = 0;
+    int start = 0;
     switch (_skinshipType)
     {
       case SkinshipType.TOUCHHEAD:
-        num = 0;
+        start = 0;
         break;
       case SkinshipType.LEAN:
-        num = 2;
+        start = 2;
         break;
       case SkinshipType.ARMPILLOW:
-        num = 4;
+        start = 4;
         break;
       case SkinshipType.TOUCHHIP:
-        num = 6;
+        start = 6;
         break;
       case SkinshipType.KNEEPILLOW:
-        num = 8;
+        start = 8;
         break;
       case SkinshipType.HOLDHAND:
-        num = 10;
+        start = 10;
         break;
       case SkinshipType.TOUCHHAND:
-        num = 12;
+        start = 12;
         break;
       case SkinshipType.HUG:
-        num = 15;
+        start = 15;
         break;
       case SkinshipType.BIRDKISS:
-        num = 18;
+        start = 18;
         break;
     }
     
-    return num;
+    return start;
   }
 
   /// <summary>
@@ -217,23 +217,23 @@ public class Skinship : BCScene {
   int GetSkinshipNumberOfLength(SkinshipType _skinshipType)
   {
     int tyNum = (int)_skinshipType;
-    int num = 0;
+    int length = 0;
     
     if (tyNum < 7)
     {
-      num = 2;
+      length = 2;
     }
     else
     {
-      num = 3;
+      length = 3;
     }
     
     if (_skinshipType == SkinshipType.BIRDKISS)
     {
-      num = 2;
+      length = 2;
     }
     
-    return num;
+    return length;
   }
   
   /// <summary>

@@ -113,16 +113,16 @@ public class StoryBoxManager : MonoBehaviour
         ActiveBtStoryBox(false);
         currentData = _currentData;
         bool isChargeChoice = false;
-        int num = 0;
+        int price = 0;
         if (currentData.action1 == StoryAction.CHARGECHOICE)
         {
            isChargeChoice = true;
-            num = int.Parse(currentData.action1_detail);
+            price = int.Parse(currentData.action1_detail);
         }       
         else if (currentData.action2 == StoryAction.CHARGECHOICE)
         {
            isChargeChoice = true;
-            num = int.Parse(currentData.action2_detail);
+            price = int.Parse(currentData.action2_detail);
         }            
         
         string[] choices = {choice1, choice2, choice3};
@@ -168,11 +168,11 @@ public class StoryBoxManager : MonoBehaviour
 
                 if (i == 0 && isChargeChoice != false)
                 {
-                    choiceLayouts[i].ActiveChargeChoice(true, num, Singleton<SaveData>.Instance.characterdata[who], storyManager.GetNextFileName(StoryChoiceType.CHOICE01));
+                    choiceLayouts[i].ActiveChargeChoice(true, price, Singleton<SaveData>.Instance.characterdata[who], storyManager.GetNextFileName(StoryChoiceType.CHOICE01));
                 }
                 else
                 {
-                    choiceLayouts[i].ActiveChargeChoice(false, num, Singleton<SaveData>.Instance.characterdata[who], storyManager.GetNextFileName(StoryChoiceType.CHOICE01));
+                    choiceLayouts[i].ActiveChargeChoice(false, price, Singleton<SaveData>.Instance.characterdata[who], storyManager.GetNextFileName(StoryChoiceType.CHOICE01));
                 }
                 if (isChargeChoice || storyManager.storyType == StoryType.PARTY1 || storyManager.storyType == StoryType.PARTY2)
                 {
@@ -309,27 +309,27 @@ public class StoryBoxManager : MonoBehaviour
                 CharacterType c = Singleton<SaveData>.Instance.characterdata[who];
                 if (!c.IsMetDay(storyManager.GetNextFileName(StoryChoiceType.CHOICE01)))
                 {
-                    int num = 0;
+                    int price = 0;
 
                     if (currentData.action1 == StoryAction.CHARGECHOICE)
                     {
                         if (currentData.action1_detail != null)
-                            num = int.Parse(currentData.action1_detail);
+                            price = int.Parse(currentData.action1_detail);
                         else
                             Debug.LogError("과금 디테일1 에 값이 안 들어가 있음!!");
                     }
                     else
                     {
                         if (currentData.action2_detail != null)
-                            num = int.Parse(currentData.action2_detail);
+                            price = int.Parse(currentData.action2_detail);
                         else
                             Debug.LogError("과금 디테일2 에 값이 안 들어가 있음!!");
                     }
 
-                    if (Singleton<BaseSingleton>.Instance.IsEnoughMoney(num, true))
+                    if (Singleton<BaseSingleton>.Instance.IsEnoughMoney(price, true))
                     {
                         ChoiceEnd(layout);
-						Singleton<SaveData>.Instance.money -= num;
+						Singleton<SaveData>.Instance.money -= price;
 						Singleton<SaveData>.Instance.membershipPoint += 10;
                     }
 				}
@@ -409,7 +409,7 @@ public class StoryBoxManager : MonoBehaviour
 
     private void StartSkip()
     {
-        storyManager.FastFoward();
+        storyManager.FastForward();
     }
 
 }

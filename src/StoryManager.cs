@@ -518,14 +518,14 @@ public class StoryManager : MonoBehaviour {
                 ActiveStoryBox(false, true);
                 // A new party-entry prefab is spawned each time this action runs, parented under
                 // prefabParentObj.
-                GameObject tempParyEnterObj = (GameObject)Instantiate(partyEnterObj);
+                GameObject tempPartyEnterObj = (GameObject)Instantiate(partyEnterObj);
 
-                Transform tempPaEnter = tempParyEnterObj.transform;
-                tempPaEnter.parent = prefabParentObj.transform;
-                tempPaEnter.localScale = Vector3.one;
-                tempPaEnter.localPosition = Vector3.zero;
+                Transform tempPartyEnterTrans = tempPartyEnterObj.transform;
+                tempPartyEnterTrans.parent = prefabParentObj.transform;
+                tempPartyEnterTrans.localScale = Vector3.one;
+                tempPartyEnterTrans.localPosition = Vector3.zero;
 
-                tempParyEnterObj.GetComponent<PartyEnterManager>().SetValue(who, CallbackPartyEnter);
+                tempPartyEnterObj.GetComponent<PartyEnterManager>().SetValue(who, CallbackPartyEnter);
                 break;
 
             case StoryAction.CHECKCLOTHES:
@@ -633,8 +633,8 @@ public class StoryManager : MonoBehaviour {
         // file; otherwise the story ends.
         if (storyIdx >= storyData.Count)
         {
-            bool isBuyFIle = IsExistNextStory();
-            if (isBuyFIle)
+            bool isBuyFile = IsExistNextStory();
+            if (isBuyFile)
             {
                 isNotFirstStoryFile = true;
                 InitData(true, choiceType);
@@ -853,7 +853,7 @@ public class StoryManager : MonoBehaviour {
     /// Skips forward carrying the last non-empty music and background so the landing line looks as
     /// if every line had played.
     /// </summary>
-    public void FastFoward()
+    public void FastForward()
     {
         ActiveStoryBox(false, true);
         string tempStrBgm = bgm;

@@ -103,7 +103,7 @@ public class EndingTests : GameTest
 {
     static List<EndingType> Endings(int boy)
     {
-        return Singleton<BaseSingleton>.Instance.IsWhitchEnding((CharacterList)boy);
+        return Singleton<BaseSingleton>.Instance.GetAchievedEndingTypes((CharacterList)boy);
     }
 
     [Fact]

@@ -117,7 +117,7 @@ public class MainMenuTests : GameTest
         long money = Save.money;
         Assert.Contains("Toast: Daily attendance: +300 coins", Run("tap PopupAttendManager.OnClickBtOk"));
         Assert.Equal(money + 300, Save.money);
-        Assert.False(Save.isFirstAttenToday());
+        Assert.False(Save.isFirstAttendToday());
 
         player.Boot();
         EnterMain();

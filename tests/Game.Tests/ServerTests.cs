@@ -21,7 +21,7 @@ public class ServerTests : GameTest
         Assert.Equal(new[] { "Downloading backgrounds", "Downloading music", "Downloading books", "Downloading songs",
             "Downloading voices", "Downloading pictures", "Downloading outfits", "Downloading share images" }, ments);
         Run("wait 1.5");
-        Assert.Equal(2, Save.resourceDownlodeVersion);
+        Assert.Equal(2, Save.resourceDownloadVersion);
         Assert.True(download == null);
         Run("tap Main.OnClickBtCoin");
         Assert.NotNull(Find<PopupCharge>());
@@ -46,7 +46,7 @@ public class ServerTests : GameTest
             player.Boot();
             EnterMain();
             Assert.Contains("Bundle download failed", Run("tap Main.OnClickBtCoin", "wait 2"));
-            Assert.Equal(0, Save.resourceDownlodeVersion);
+            Assert.Equal(0, Save.resourceDownloadVersion);
             Assert.False(Singleton<BaseSingleton>.Instance.bundleLoadComplete);
             Assert.DoesNotContain("PopupResourceDownload", Run("show"));
         }
