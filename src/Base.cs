@@ -131,7 +131,7 @@ public class Base : MonoBehaviour
 
     void CreateTouchParticle(Vector2 pos)
     {
-        var touch = Instantiate(touchPrefab, new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+        var touch = Instantiate(touchPrefab, Vector3.zero, Quaternion.identity);
         touch.transform.parent = touchPrefabParent;
         // The particle is placed in world space from the screen point using Camera.main, so a
         // main-tagged camera must exist.
@@ -168,7 +168,6 @@ public class Base : MonoBehaviour
             for (int i = 1; i < 6; i++)
             {
                 CharacterList characterType = (CharacterList)i;
-                CharacterType CT = Singleton<SaveData>.Instance.characterdata[characterType];
                 Singleton<SaveData>.Instance.characterdata[characterType].buffPoint +=
                     Singleton<GetXmlData>.Instance.dicMembershipGradeData[characterType][(int)grade].buffPoint;
             }

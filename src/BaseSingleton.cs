@@ -77,8 +77,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
 		AudioObject.EndAudioOfCategory += EndAudioOfCategory;
 		AudioController.EndAudioOfCategory += EndAudioOfCategory;
 
-		AssetBundleManager bm = AssetBundleManager.Instance;
-		bm.downloadComplete += LoadCompleteOfBundle;
+		AssetBundleManager.Instance.downloadComplete += LoadCompleteOfBundle;
 
 		SA.Common.Pattern.Singleton<SPTwitter>.Instance.OnAuthComplete += OnTwitterAuth;
     }
@@ -93,8 +92,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
 		AudioObject.EndAudioOfCategory -= EndAudioOfCategory;
 		AudioController.EndAudioOfCategory -= EndAudioOfCategory;	
 
-		AssetBundleManager bm = AssetBundleManager.Instance;
-		bm.downloadComplete -= LoadCompleteOfBundle;
+		AssetBundleManager.Instance.downloadComplete -= LoadCompleteOfBundle;
 
 		SA.Common.Pattern.Singleton<SPTwitter>.Instance.OnAuthComplete -= OnTwitterAuth;
     }
@@ -125,16 +123,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
 
 	public bool isBuyLookChangeItem(CharacterList who, int ItemIndex)
 	{
-		bool isBuyLookChangeItem = Singleton<SaveData>.Instance.characterdata[who].IsBuyItemData(ItemIndex);  
-
-        if (isBuyLookChangeItem == true)
-        {
-            return true;
-        }
-		else
-		{
-			return false;
-        }
+		return Singleton<SaveData>.Instance.characterdata[who].IsBuyItemData(ItemIndex);
     }
 
     /// <summary>
@@ -447,7 +436,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
 	{
         // Trimming first means a name of only spaces returns null instead of querying the bundle.
         _imageName = _imageName.Trim();
-        if (false == (_imageName != string.Empty && _imageName != string.Empty && _imageName != string.Empty))
+        if (_imageName == string.Empty)
         {
             return null;
         }

@@ -35,8 +35,7 @@ public class BtSkinshipLayout : MonoBehaviour { // 버튼 레이아웃
 	/// unlocked list.
 	/// </summary>
 	public virtual void SetValue() {
-    SkinshipType TypeNum = type;
-    Debug.Log(TypeNum);
+    Debug.Log(type);
 
     // BIRDKISS is never placed or locked here; it has no column in the tables above.
     if (type != SkinshipType.BIRDKISS)

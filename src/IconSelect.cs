@@ -39,7 +39,7 @@ public class IconSelect_Boy5 : IconSelect
             {
                 if (!Singleton<SaveData>.Instance.characterdata[(CharacterList)ii].IsHasEndingSaveData(EndingType.HAPPY))
                 {
-                    checker &= false;
+                    checker = false;
                 }
             }
         }

@@ -371,9 +371,8 @@ public class ItemData : MonoBehaviour
 
         BtPreview.isEnabled = false;
 
-        float playTime = ItemData.previewPlayTime;
         // The preview is cut after 23 seconds.
-        Invoke("EndPreview", playTime);
+        Invoke("EndPreview", previewPlayTime);
     }
 
 

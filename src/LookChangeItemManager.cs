@@ -98,7 +98,7 @@ public class LookChangeItemManager : MonoBehaviour
         {
             // The loop starts at 1, so entry 0 never gets an item: with 5 data entries, items 1 to
             // 4 are made. Each item's index equals its data index.
-            GameObject instance = Instantiate(lookChangeItemPrefab) as GameObject;      // 아이템 생성
+            GameObject instance = Instantiate(lookChangeItemPrefab);      // 아이템 생성
             instance.transform.parent = parentOfItems;                                  // 부모에 담기
             instance.transform.localPosition = Vector3.zero;                            // 위치값 초기화
             instance.transform.localScale = Vector3.one;                                // 스케일값 초기화

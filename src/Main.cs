@@ -154,7 +154,6 @@ public class Main : BCScene {
 		{   
 			SceneList nextScene = GetNextScene_Init();
 
-			StorySendDataType data = new StorySendDataType();
 			if(nextScene == SceneList.Story)
 			{				
 				CharacterList characterList = Singleton<SaveData>.Instance.who;

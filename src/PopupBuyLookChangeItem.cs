@@ -111,7 +111,7 @@ public class PopupBuyLookChangeItem : BCLayer
         // The particle is created 0.2 seconds after the popup starts.
         yield return new WaitForSeconds(0.2f);
 
-        GameObject newParticle = Instantiate(particleObj) as GameObject;
+        GameObject newParticle = Instantiate(particleObj);
         newParticle.transform.parent = particleParentObj;
         newParticle.transform.localPosition = Vector2.zero;
         newParticle.transform.localScale = Vector3.one;
@@ -130,11 +130,8 @@ public class PopupBuyLookChangeItem : BCLayer
         Singleton<BaseSingleton>.Instance.shareKeyLookChange = string.Format("{0}{1}", Singleton<Strings>.Instance.BoyNames[(int)who], lookChangeSetData.name);
         Singleton<BaseSingleton>.Instance.currentShareType = SnsShareType.LOOKCHAGE;
 
-        string url = Localization.Get("text221");
-
-        string twitter = string.Empty;
         // Format arguments: {0} name, {1} outfit, {2} happy points, {3} membership points.
-        twitter = string.Format(Localization.Get("text45") + " " + Localization.Get("googleUrl") + " " + Localization.Get("text221"), Singleton<Strings>.Instance.BoyNames[(int)who], lookChangeSetData.name, lookChangeSetData.happyPoint, lookChangeSetData.membershipPoint);
+        string twitter = string.Format(Localization.Get("text45") + " " + Localization.Get("googleUrl") + " " + Localization.Get("text221"), Singleton<Strings>.Instance.BoyNames[(int)who], lookChangeSetData.name, lookChangeSetData.happyPoint, lookChangeSetData.membershipPoint);
 
         Debug.LogError(twitter);
         Singleton<TwitterManager>.Instance.TwitterPostSend(twitter, _screenShot.takeScreenShotTexture());

@@ -253,7 +253,6 @@ public class PopupCharge : BCLayer {
 		switch(_type) {
 		case ChargeEventType.TWITTERSHARE:
 			Singleton<BaseSingleton>.Instance.currentShareType = SnsShareType.COMMEND;
-			string shareMsg = Localization.Get("text221");
 			string topnameTexture = "";
 			switch(BaseSingleton.Instance.mLang) {
 			case SystemLanguage.ChineseSimplified:
@@ -274,10 +273,8 @@ public class PopupCharge : BCLayer {
 			string textureName = string.Format("sns_app{0}", topnameTexture);
 			Texture2D mTex = (Texture2D)Singleton<AssetBundleManager>.Instance.getObject(textureName, typeof(Texture2D));
 
-			string message = string.Empty;
-			// The post text is built as text274, the review link and text221, separated by spaces;
-			// shareMsg above is not used here.
-			message = Localization.Get("text274")+" " + Singleton<Strings>.Instance.REVIE_LINK_BOTH  +" "+ Localization.Get("text221");
+			// The post text is text274, the review link and text221, separated by spaces.
+			string message = Localization.Get("text274")+" " + Singleton<Strings>.Instance.REVIE_LINK_BOTH  +" "+ Localization.Get("text221");
 			Singleton<TwitterManager>.Instance.TwitterPostSend(message, mTex);
 			break;
 		case ChargeEventType.YELLOWFRIEND:

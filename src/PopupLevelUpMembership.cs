@@ -156,9 +156,7 @@ public class PopupLevelUpMembership : BCLayer
     {
         BaseSingleton.Instance.currentShareType = SnsShareType.MEMBERSHIP;
 
-		string suggestionHash = Localization.Get("text221");
-		string message = string.Empty;
-		message = string.Format(Localization.Get("text266") + " " + Localization.Get("googleUrl") + " " +Localization.Get("text221"), SaveData.Instance.membershipGrade);
+		string message = string.Format(Localization.Get("text266") + " " + Localization.Get("googleUrl") + " " +Localization.Get("text221"), SaveData.Instance.membershipGrade);
 		
 		Debug.Log(message);
 		Singleton<TwitterManager>.Instance.TwitterPostSend(message);

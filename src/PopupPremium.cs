@@ -12,9 +12,7 @@ public class PopupPremium : BCLayer
 
 	private void SetViewCheck()
 	{
-		bool _bool = Singleton<SaveData>.Instance.IsNViewToday(popupPremiumType);
-
-		checkObj.SetActive(_bool);
+		checkObj.SetActive(Singleton<SaveData>.Instance.IsNViewToday(popupPremiumType));
 	}
 
 	/// <summary>

@@ -233,7 +233,7 @@ public class RoomNight : BCScene {
 	public void CreateLookChangeParticle(){
 		// Placed at the parent's origin with unit scale so the particle keeps the prefab's size in
 		// the UI.
-		GameObject particle = GameObject.Instantiate(lookChangeParticlePrefab) as GameObject;
+		GameObject particle = GameObject.Instantiate(lookChangeParticlePrefab);
 		particle.transform.parent = lookChangeParticlePrefabParent;
 		particle.transform.localPosition = Vector2.zero;
 		particle.transform.localScale = Vector3.one;

@@ -255,7 +255,7 @@ public class RoomParty : BCScene {
 	void CreateParticleOnCover()
 	{
 		// particlePrefab is indexed by party type in the same order as the cover arrays.
-		GameObject particle = (GameObject)Instantiate(particlePrefab[(int)partyType]);//지금 원점에서 파티클 생성
+		GameObject particle = Instantiate(particlePrefab[(int)partyType]);//지금 원점에서 파티클 생성
 		particle.transform.parent = coverObj.transform;
 		particle.transform.localScale = new Vector2(500f, 570f);
 		particle.transform.localPosition = new Vector2(-9f, 28f);

@@ -669,8 +669,7 @@ public class SaveData : Singleton<SaveData>
             case PremiumType.PAJAMA:
                 for (int i = 1; i < 6; i++)
                 {
-                    bool lookchangeBuy = Singleton<BaseSingleton>.Instance.isBuyLookChangeItem((CharacterList)i, 1);
-                    if (lookchangeBuy == true)
+                    if (Singleton<BaseSingleton>.Instance.isBuyLookChangeItem((CharacterList)i, 1))
                     {
                         isBuy = true;
                     }

@@ -216,10 +216,9 @@ public class Skinship : BCScene {
   /// </summary>
   int GetSkinshipNumberOfLength(SkinshipType _skinshipType)
   {
-    int tyNum = (int)_skinshipType;
     int length = 0;
     
-    if (tyNum < 7)
+    if ((int)_skinshipType < 7)
     {
       length = 2;
     }

@@ -22,7 +22,6 @@ public class Story : BCScene
     {
         Day7ADLib.Instance.HideADMainIcon ();
 		base.StartWithData (datas);
-        CharacterType me = new CharacterType(CharacterList.ME);
 
         EndingType endingType = EndingType.NONE;
 		if (datas != null)

@@ -64,8 +64,6 @@ public class StoryBoxManager : MonoBehaviour
                 }
                 else if (storyManager.storyType == StoryType.ENDING)
                 {
-                    bool isWatchEnding = Singleton<SaveData>.Instance.characterdata[who].IsWatchEnding(storyManager.endingType.ToString());
-
                     if (Singleton<SaveData>.Instance.characterdata[who].IsWatchEnding(storyManager.endingType.ToString()))
                     {
                         isMetForBtSkip = true;
@@ -130,8 +128,6 @@ public class StoryBoxManager : MonoBehaviour
 
         int largest = 0;
 
-        bool isBoughtHint = Singleton<SaveData>.Instance.characterdata[who].isBuyHint;
-        
         if (sadDescriptionObj.activeSelf)
         {
             sadDescriptionObj.SetActive(false);
@@ -166,7 +162,7 @@ public class StoryBoxManager : MonoBehaviour
                 choiceLayouts[i].point = points[i];
                 choiceLayouts[i].SetChoiceLayout(false);
 
-                if (i == 0 && isChargeChoice != false)
+                if (i == 0 && isChargeChoice)
                 {
                     choiceLayouts[i].ActiveChargeChoice(true, price, Singleton<SaveData>.Instance.characterdata[who], storyManager.GetNextFileName(StoryChoiceType.CHOICE01));
                 }
@@ -250,16 +246,13 @@ public class StoryBoxManager : MonoBehaviour
 
     public void OnClickBtHint()
     {
-        bool b = Singleton<SaveData>.Instance.characterdata[who].isBuyHint;
-        
-        if (b)
+        if (Singleton<SaveData>.Instance.characterdata[who].isBuyHint)
         {
             ShowHint();
         }
         else
         {
-            object d = who;
-            storyManager.popupManager.OpenPopup(storyManager.popupManager.PopupIsBuyNoteObj, CallbackIsBuyNote, d);
+            storyManager.popupManager.OpenPopup(storyManager.popupManager.PopupIsBuyNoteObj, CallbackIsBuyNote, who);
 		}
         Singleton<BaseSingleton>.Instance.SoundPlay("button", SettingSoundType.EFFECT, false);
     }
@@ -359,7 +352,7 @@ public class StoryBoxManager : MonoBehaviour
 
     private void CreatePointAni(ChoiceLayout layout)
     {
-        GameObject go = GameObject.Instantiate(choicePointPrefab) as GameObject;
+        GameObject go = GameObject.Instantiate(choicePointPrefab);
         go.transform.parent = choicePointAniParent[(int)layout.choiceType].transform;
         go.transform.localPosition = Vector3.zero;
         go.transform.localScale = Vector3.one;

@@ -518,7 +518,7 @@ public class StoryManager : MonoBehaviour {
                 ActiveStoryBox(false, true);
                 // A new party-entry prefab is spawned each time this action runs, parented under
                 // prefabParentObj.
-                GameObject tempPartyEnterObj = (GameObject)Instantiate(partyEnterObj);
+                GameObject tempPartyEnterObj = Instantiate(partyEnterObj);
 
                 Transform tempPartyEnterTrans = tempPartyEnterObj.transform;
                 tempPartyEnterTrans.parent = prefabParentObj.transform;
@@ -607,7 +607,7 @@ public class StoryManager : MonoBehaviour {
         // it.
         if (tempCutManager.currentImageName != _imageName || tempCutManager.cutState != tempState)
         {
-            _cutObj.GetComponent<CutManager>().SetValue(_action,_imageName, tempState);
+            tempCutManager.SetValue(_action,_imageName, tempState);
         }
     }
 
@@ -748,12 +748,12 @@ public class StoryManager : MonoBehaviour {
 
     string GetFileName()
     {
-        // Builds names like "ONE_0" for introductions, "ONE_5" for plain days,
-        // "ONE_5YES"/"ONE_5NO" for party days, "ONE_13HAPPY" for endings.
+        // Builds names like "BOY1_0" for introductions, "BOY1_5" for plain days,
+        // "BOY1_6YES"/"BOY1_6NO" for party days, "BOY1_15HAPPY" for endings.
         string tempFileName = string.Format("{0}_",who);
         if (storyType == StoryType.INTRODUCE)
         {
-            tempFileName = string.Format("{0}{1}", tempFileName, (int)0);
+            tempFileName = string.Format("{0}{1}", tempFileName, 0);
         }
         else
         {
@@ -794,7 +794,7 @@ public class StoryManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Branch files append to the current name, so a branch of "ONE_5" is "ONE_5YES" or "ONE_5NO";
+    /// Branch files append to the current name, so a branch of "BOY1_5" is "BOY1_5YES" or "BOY1_5NO";
     /// CHOICE01 maps to YES, anything else to NO.
     /// </summary>
     public string GetNextFileName(StoryChoiceType _choiceType)

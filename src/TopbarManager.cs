@@ -124,7 +124,7 @@ public class TopbarManager : MonoBehaviour
 	{
 		// Parented with local position zero and scale one, so every animation starts at the same
 		// spot and size whatever the prefab's own transform.
-		GameObject obj = (GameObject) Instantiate(MoneyAniPrefab);
+		GameObject obj = Instantiate(MoneyAniPrefab);
 		obj.transform.parent = MoneyAniParent.transform;
 		obj.transform.localPosition = Vector3.zero;
 		obj.transform.localScale = Vector3.one;

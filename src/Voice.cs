@@ -20,7 +20,7 @@ public class Voice : BCScene
         {
             for (int i = 0; i < Singleton<GetXmlData>.Instance.listAudioData[(int)itemType - 1].Count; i++)
             {
-                GameObject instance = Instantiate(itemDataPrefab) as GameObject;
+                GameObject instance = Instantiate(itemDataPrefab);
                 instance.transform.parent = parentOfItems;
                 instance.transform.localPosition = Vector3.zero;
                 instance.transform.localScale = Vector3.one;
