@@ -267,7 +267,7 @@ public class Base : MonoBehaviour
                         Singleton<SaveData>.Instance.money += 65000;
                         for (int i = 1; i < 6; i++)
                         {
-                            Singleton<SaveData>.Instance.characterdata[(CharacterList)i].ChangeItemData(1);
+                            Singleton<SaveData>.Instance.characterdata[(CharacterList)i].ChangeItemData(BaseSingleton.pajamaIndex);
                         }
                         Singleton<SaveData>.Instance.AddIsBuyPremium(PremiumType.PAJAMA);
                         if (Main.mMainStartFlag)
@@ -332,11 +332,11 @@ public class Base : MonoBehaviour
             // Each finished GETCOIN video pays 300 and raises the watch count. VOICEPREVIEW pays
             // nothing.
             case VideoType.GETCOIN:
-                Singleton<SaveData>.Instance.money += 300;
+                Singleton<SaveData>.Instance.money += BaseSingleton.videoReward;
                 Singleton<SaveData>.Instance.PlusNumberOfVideo();                
                 if (ChangeNumberOfVideoOfGetCoin != null)
                     ChangeNumberOfVideoOfGetCoin();
-                StartCoroutine(ShowGetReward(300));
+                StartCoroutine(ShowGetReward(BaseSingleton.videoReward));
                 break;
             case VideoType.VOICEPREVIEW:
                 //재생 해주세요
@@ -394,7 +394,7 @@ public class Base : MonoBehaviour
                     // share returns before any money is added.
                     if (!Singleton<SaveData>.Instance.IsShareLookChange(Singleton<BaseSingleton>.Instance.shareKeyLookChange))
                     {
-                        _getPoint = 300;
+                        _getPoint = BaseSingleton.lookChangeReward;
                         Singleton<SaveData>.Instance.AddIsShareLookChange(Singleton<BaseSingleton>.Instance.shareKeyLookChange);
                         if (ChangeLookChangeButtonState != null)
                             ChangeLookChangeButtonState();
@@ -407,7 +407,7 @@ public class Base : MonoBehaviour
                 case SnsShareType.MEMBERSHIP:
                     if (!Singleton<SaveData>.Instance.IsShareMembership(Singleton<SaveData>.Instance.membershipGrade.ToString()))
                     {
-                        _getPoint = 300;
+                        _getPoint = BaseSingleton.membershipLevelupReward;
                         Singleton<SaveData>.Instance.AddIsShareMembership(Singleton<SaveData>.Instance.membershipGrade.ToString());
                         if (ChangeMembershipButtonState != null)
                             ChangeMembershipButtonState();
@@ -420,7 +420,7 @@ public class Base : MonoBehaviour
                 case SnsShareType.ILLUST:
                     if (!Singleton<SaveData>.Instance.IsShareImage(Singleton<BaseSingleton>.Instance.illustNm_Share))
                     {
-                        _getPoint = 200;
+                        _getPoint = BaseSingleton.illustReward;
                         Singleton<SaveData>.Instance.AddIsShareImage(Singleton<BaseSingleton>.Instance.illustNm_Share);
                         if (ChageIllustButtonState != null)
                             ChageIllustButtonState();
@@ -433,7 +433,7 @@ public class Base : MonoBehaviour
                     break;
                 // COMMEND shares are not checked for repeats, so every successful post pays 300.
                 case SnsShareType.COMMEND:
-                    _getPoint = 300;
+                    _getPoint = BaseSingleton.commendReward;
                     Singleton<SaveData>.Instance.SetIsJoinEvent(ChargeEventType.TWITTERSHARE);
                     if (EventGetReward != null)
                         EventGetReward(ChargeEventType.TWITTERSHARE);
@@ -456,7 +456,7 @@ public class Base : MonoBehaviour
         yield return new WaitForEndOfFrame();
         // URL events pay a flat 300 on every call. This method does not check whether the event
         // was already joined.
-        int reward = 300;
+        int reward = BaseSingleton.urlEventReward;
         {
             Singleton<SaveData>.Instance.money += reward;
             Singleton<SaveData>.Instance.SetIsJoinEvent(_type);
@@ -493,8 +493,8 @@ public class Base : MonoBehaviour
     /// </summary>
     void waitAndReviewReward()
     {
-        Singleton<SaveData>.Instance.money += 500;
+        Singleton<SaveData>.Instance.money += BaseSingleton.reviewReward;
         Singleton<SaveData>.Instance.isReview = true;
-        Singleton<BaseSingleton>.Instance.popupManager.CreateToastMessage(string.Format(Localization.Get("text89"), 500), 3f);
+        Singleton<BaseSingleton>.Instance.popupManager.CreateToastMessage(string.Format(Localization.Get("text89"), BaseSingleton.reviewReward), 3f);
     }
 }

@@ -15,13 +15,13 @@ public class ChoiceScene : BCScene {
 	// Use this for initialization
 	void Start () {
 		Day7ADLib.Instance.HideADMainIcon();
-		// A who value of 0 means no character has been picked yet, so characterData stays null and
+		// who ME means no character has been picked yet, so characterData stays null and
 		// the day checks are skipped.
-		if((int)Singleton<SaveData>.Instance.who != 0)
+		if(Singleton<SaveData>.Instance.who != CharacterList.ME)
 			characterData = Singleton<SaveData>.Instance.characterdata[Singleton<SaveData>.Instance.who];
 		InitUI();
 		Singleton<BaseSingleton>.Instance.SoundPlay("bgm_char", SettingSoundType.BGM);
-		if((int)Singleton<SaveData>.Instance.who != 0)
+		if(Singleton<SaveData>.Instance.who != CharacterList.ME)
 		{
 			CheckReview(Singleton<SaveData>.Instance.characterdata[Singleton<SaveData>.Instance.who].GetSceneData().day);
 			CheckHappyPoint(Singleton<SaveData>.Instance.characterdata[Singleton<SaveData>.Instance.who].GetSceneData().day);

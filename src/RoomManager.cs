@@ -20,8 +20,8 @@ public class RoomManager : UnityEngine.MonoBehaviour {
 	void SetDay()
 	{
 		int day = 1;
-		// A who value of 0 means no character, so the label shows day 1.
-		if((int)Singleton<SaveData>.Instance.who != 0)
+		// who ME means no character, so the label shows day 1.
+		if(Singleton<SaveData>.Instance.who != CharacterList.ME)
 			day = Singleton<SaveData>.Instance.characterdata[Singleton<SaveData>.Instance.who].GetSceneData().day;
 		labelDay.text = string.Format("{0}DAY", day);
 

@@ -167,7 +167,7 @@ public class RoomParty : BCScene {
 			//파자마 파티이고, 파자마를 사고 착용상태가 파자마였는지 확인
 			Debug.Log("현재 착용 : " + characterData.wearItemData + ", 파자마 : " + (int)LookChangeType.PAJAMA);
 			// Outfit index 1 is the pajama entry, the same key used in dicLookChangeSetData below.
-			if(Singleton<BaseSingleton>.Instance.isBuyLookChangeItem(who, (int)LookChangeType.PAJAMA) && characterData.wearItemData != 1) {
+			if(Singleton<BaseSingleton>.Instance.isBuyLookChangeItem(who, (int)LookChangeType.PAJAMA) && characterData.wearItemData != (int)LookChangeType.PAJAMA) {
 				//아니면 파자마 입혀줌 and 알림 팝업 띄워줌
 				characterData.wearItemData = 1;
 				OpenPopupPajamaClothes();

@@ -669,7 +669,7 @@ public class SaveData : Singleton<SaveData>
             case PremiumType.PAJAMA:
                 for (int i = 1; i < 6; i++)
                 {
-                    if (Singleton<BaseSingleton>.Instance.isBuyLookChangeItem((CharacterList)i, 1))
+                    if (Singleton<BaseSingleton>.Instance.isBuyLookChangeItem((CharacterList)i, BaseSingleton.pajamaIndex))
                     {
                         isBuy = true;
                     }

@@ -763,7 +763,7 @@ public class StoryManager : MonoBehaviour {
             switch (storyType)
             {
                 case StoryType.PARTY1:
-                    if (Singleton<BaseSingleton>.Instance.isBuyLookChangeItem(who, 1))
+                    if (Singleton<BaseSingleton>.Instance.isBuyLookChangeItem(who, BaseSingleton.pajamaIndex))
                     {
                         tempDayType = "YES";
                     }
