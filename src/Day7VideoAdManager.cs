@@ -23,7 +23,7 @@ public class Day7VideoAdManager : Singleton<Day7VideoAdManager>
     //광고 닫혔는지 체크
     private bool mVideoAdCloseFlag = false;
     //광고 비동기
-    private bool misVideoClose = false;
+    private bool mIsVideoClose = false;
 
     private Action onVideoReward;
     /// <summary>
@@ -53,9 +53,9 @@ public class Day7VideoAdManager : Singleton<Day7VideoAdManager>
             StartCoroutine(DelayVideoAdReward());
         }
 
-        if (misVideoClose)
+        if (mIsVideoClose)
         {
-            misVideoClose = false;
+            mIsVideoClose = false;
         }
     }
 
@@ -146,7 +146,7 @@ public class Day7VideoAdManager : Singleton<Day7VideoAdManager>
             //reward값 false
             mVideoAdRewardFlag = false;
         }
-        misVideoClose = true;
+        mIsVideoClose = true;
         // A shown ad is used up, so the next one is requested after every close, rewarded or not.
         LoadRewardBasedVideo();
     }

@@ -133,11 +133,11 @@ public class Main : BCScene {
         }
         else
         {
-            var temp = new Dictionary<string, object>();
+            var datas = new Dictionary<string, object>();
             StorySendDataType data =  new StorySendDataType();
             data.storyType = StoryType.PROLOGUE;
-            temp.Add(Singleton<Strings>.Instance.key_storySendDataType, data);            
-            BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, SceneList.Story.ToString(), temp);   
+            datas.Add(Singleton<Strings>.Instance.key_storySendDataType, data);            
+            BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, SceneList.Story.ToString(), datas);   
         }
 		
     }
